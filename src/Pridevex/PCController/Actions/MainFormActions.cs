@@ -60,6 +60,7 @@ namespace Pridevex.PCController.Actions {
         /// <param name="sender">MainForm</param>
         /// <param name="e">Arguments</param>
         public void OnFormLoad(Object sender, EventArgs e) {
+            _controllerManager.DocumentModel.ControllerChanged += DocumentModel_ControllerChanged;
             Settings.Default.Reload();
             // Settings are reloaded before the layout is restored, so the layout and the later
             // controller lookup see the persisted values.

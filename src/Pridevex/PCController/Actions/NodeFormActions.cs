@@ -507,6 +507,15 @@ namespace Pridevex.PCController.Actions
         }
 
         /// <summary>
+        /// Cancel of the progress dialog: the controller stops the request of that function id that
+        /// waits for a node, e.g. add (0x4A) or remove (0x4B).
+        /// </summary>
+        public void OnAbortAction(byte commandType, IController controller)
+        {
+            controller.StopRequest(commandType);
+        }
+
+        /// <summary>
         /// Id 0 means no node was removed, so the model is left as it is. Exceptions are rethrown
         /// unchanged.
         /// </summary>

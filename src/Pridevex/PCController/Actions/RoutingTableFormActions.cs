@@ -66,12 +66,12 @@ namespace Pridevex.PCController.Actions {
         /// collection holds at that point.
         /// </summary>
         public void OnReloadTopologyClick(object sender, EventArgs e) {
-            ControllerManager.DoAction(delegate(object o, EventArgs x) {
+            ControllerManager.DoAction(new EventHandler(delegate(object o, EventArgs x) {
                 try {
                     ReloadTopology();
                 }
                 catch { }
-            }, null, Pridevex.PCController.Properties.Resources.MsgReLoadingTopology, false, 0, true);
+            }), null, Pridevex.PCController.Properties.Resources.MsgReLoadingTopology, false, 0, true);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Pridevex.PCController.Actions {
         /// no device selected only the connection is opened.
         /// </summary>
         public void OnDoRediscoveryClick(object sender, EventArgs e) {
-            ControllerManager.DoAction(delegate(object o, EventArgs x) {
+            ControllerManager.DoAction(new EventHandler(delegate(object o, EventArgs x) {
                 if (ControllerManager.DocumentModel.Controller != null) {
 
                     if (ControllerManager.DocumentModel.Controller.ConnectionStatus == ConnectionStatuses.Closed) {
@@ -133,7 +133,7 @@ namespace Pridevex.PCController.Actions {
                     }
 
                 }
-            }, null, Pridevex.PCController.Properties.Resources.MsgRediscoveryProgress, false, 0, true);
+            }), null, Pridevex.PCController.Properties.Resources.MsgRediscoveryProgress, false, 0, true);
             // The reload is requested right after the rediscovery action has been handed to
             // DoAction, so the order between the two depends on how DoAction runs them.
             this.OnReloadTopologyClick(sender, e);
@@ -155,7 +155,7 @@ namespace Pridevex.PCController.Actions {
                     Byte powerLevel = (byte)ControllerManager.RoutingTableForm.TxLevelNumericUpDown.Value;
                     Byte numberOfFrames = (byte)ControllerManager.RoutingTableForm.NumberOfFramesNumericUpDown.Value;
 
-                    ControllerManager.DoAction(delegate(object o, EventArgs x) {
+                    ControllerManager.DoAction(new EventHandler(delegate(object o, EventArgs x) {
                         if (ControllerManager.DocumentModel.Controller != null) {
 
                             if (ControllerManager.DocumentModel.Controller.ConnectionStatus == ConnectionStatuses.Closed) {
@@ -172,7 +172,7 @@ namespace Pridevex.PCController.Actions {
                             List<byte[]> resultMatrix = new List<byte[]>();
                             ControllerManager.ZWaveManager.SessionLayer.RequestTimeout = cTimeout;
                         }
-                    }, null, Pridevex.PCController.Properties.Resources.MsgCheckLinkQualityProgress, false, 0, true);
+                    }), null, Pridevex.PCController.Properties.Resources.MsgCheckLinkQualityProgress, false, 0, true);
                 }
             }
         }
@@ -187,12 +187,12 @@ namespace Pridevex.PCController.Actions {
                 if (senderPropertyGridNodeTypeColors.SelectedObject != null &&
                     senderPropertyGridNodeTypeColors.SelectedObject is NodeTypeColors) {
                     (senderPropertyGridNodeTypeColors.SelectedObject as NodeTypeColors).Save();
-                    ControllerManager.DoAction(delegate(object o, EventArgs x) {
+                    ControllerManager.DoAction(new EventHandler(delegate(object o, EventArgs x) {
                         try {
                             ReloadTopology();
                         }
                         catch { }
-                    }, null, Pridevex.PCController.Properties.Resources.MsgReLoadingTopology, false, 0, true);
+                    }), null, Pridevex.PCController.Properties.Resources.MsgReLoadingTopology, false, 0, true);
                 }
             }
         }

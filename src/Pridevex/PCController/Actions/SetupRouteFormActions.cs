@@ -97,7 +97,7 @@ namespace Pridevex.PCController.Actions {
         private void ProcessReturnRoute(bool isAssign) {
             if (isAssign) {
                 if (ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute != null && ControllerManager.DocumentModel.RoutesCollection.SelectedDestinationRoute != null) {
-                    ControllerManager.DoAction(delegate(object o, EventArgs x) {
+                    ControllerManager.DoAction(new EventHandler(delegate(object o, EventArgs x) {
                         IController controller = ControllerManager.DocumentModel.Controller;
                         try {
                             IDeviceInfo deviceSource = ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device;
@@ -114,11 +114,11 @@ namespace Pridevex.PCController.Actions {
                             // Rethrowing with "throw ex" resets the stack trace to this line.
                             throw ex;
                         }
-                    }, null, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, true);
+                    }), null, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, true);
                 }
             } else {
                 if (ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute != null) {
-                    ControllerManager.DoAction(delegate(object o, EventArgs x) {
+                    ControllerManager.DoAction(new EventHandler(delegate(object o, EventArgs x) {
                         IController controller = ControllerManager.DocumentModel.Controller;
                         try {
                             IDeviceInfo deviceSource = ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device;
@@ -135,7 +135,7 @@ namespace Pridevex.PCController.Actions {
                         catch (Exception ex) {
                             throw ex;
                         }
-                    }, null, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, true);
+                    }), null, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, true);
                 }
             }
         }

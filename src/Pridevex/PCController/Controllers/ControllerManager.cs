@@ -757,7 +757,7 @@ namespace Pridevex.PCController.Controllers
         /// <param name="param"></param>
         /// <param name="progressInfo"></param>
         /// <param name="canCancel"></param>
-        public Object DoAction(System.Delegate eventHandler, object[] parameters, string progressInfo, bool canCancel, byte commandType, bool IsShowProgrssbar = true)
+        public Object DoAction(System.Delegate eventHandler, object[] parameters, string progressInfo, bool canCancel = false, byte commandType = 0, bool IsShowProgrssbar = true)
         {
             // Re-entry guard for the progress dialog. A second call while one action is running
             // returns null at once instead of queuing. The flag is a plain bool, so calls from the
@@ -942,8 +942,8 @@ namespace Pridevex.PCController.Controllers
                 {
                     this.CommandClassForm = new CommandClassForm();
                     // The float pane of a newly created command class form is given a 1000 by 1000
-                    // minimum size before it is first shown.
-                    this.CommandClassForm.FloatPane.MinimumSize = new Size(1000, 1000);
+                    // minimum size before it is first shown, if it has one (a new form has none).
+                    if (this.CommandClassForm.FloatPane != null) this.CommandClassForm.FloatPane.MinimumSize = new Size(1000, 1000);
                 }
                 if (show)
                 {
@@ -1084,12 +1084,12 @@ namespace Pridevex.PCController.Controllers
         /// </summary>
         public void ShowMessage(string message, bool isError)
         {
-            // The message box is marshalled through _parenesForm, so this throws
-            // NullReferenceException if no host form was given. It also hides the progress form
+            // The message box is marshalled through _parenesForm, or through MainForm (with no
+            // owner) if no host form was given. It also hides the progress form, if one exists,
             // first so the message is not covered by it.
-            _parenesForm.BeginInvoke(new EventHandler((object x, EventArgs e) =>
+            (_parenesForm ?? this.MainForm).BeginInvoke(new EventHandler((object x, EventArgs e) =>
             {
-                this.progressForm.Visible = false;
+                if (this.progressForm != null) this.progressForm.Visible = false;
                 MessageBox.Show(_parenesForm, message, AboutBox.AssemblyProduct, MessageBoxButtons.OK, isError ? MessageBoxIcon.Warning : MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             }));
         }

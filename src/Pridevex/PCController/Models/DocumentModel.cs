@@ -216,6 +216,7 @@ namespace Pridevex.PCController.Models
       }
 
       // Raised even when value is null, so listeners also hear when the controller is cleared.
+      if (ControllerChanged != null) ControllerChanged(this, EventArgs.Empty);
       SetDocumentModelStateChanged();
     }
 

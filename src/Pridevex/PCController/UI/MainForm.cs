@@ -55,6 +55,7 @@ namespace Pridevex.PCController.UI
             this._controllerManager = controllerManager;
             this.DoubleBuffered = true;
             InitializeComponent();
+            dockPanelMain.Theme = new PlainTheme();
         }
 
         #endregion
@@ -2067,7 +2068,7 @@ namespace Pridevex.PCController.UI
         /// <summary>
         /// Looks for a controller stick by port description. It sets up the first port that answers
         /// with a controller library and then returns. Every exception is swallowed, and the
-        /// progress form's IsHide is set to false whatever happens.
+        /// progress form's IsHide is set to false whatever happens, once DoAction has created it.
         /// </summary>
         public void HomeCenterGetController()
         {
@@ -2163,7 +2164,7 @@ namespace Pridevex.PCController.UI
             }
             finally
             {
-                _controllerManager.progressForm.IsHide = false;
+                if (_controllerManager.progressForm != null) _controllerManager.progressForm.IsHide = false;
             }
         }
 

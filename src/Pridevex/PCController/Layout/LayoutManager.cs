@@ -1,0 +1,28 @@
+using System.IO;
+using System.Text;
+using Pridevex.PCController.Controllers;
+using Pridevex.PCController.Properties;
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace Pridevex.PCController.Layout
+{
+    /// <summary>
+    /// Restores the dock layout of the main form from the settings.
+    /// </summary>
+    public static class LayoutManager
+    {
+        /// <summary>
+        /// Loads the saved UserLayout, else DefaultLayout, into the main form's dock panel. Both are
+        /// DockPanel XML declared as utf-16, so they are read as UTF-16 bytes. The callback creates
+        /// each view named in the layout.
+        /// </summary>
+        public static void OnLoad(ControllerManager controllerManager, DeserializeDockContent deserializeDockContent)
+        {
+            string layout = string.IsNullOrEmpty(Settings.Default.UserLayout) ? Settings.Default.DefaultLayout : Settings.Default.UserLayout;
+            using (MemoryStream stream = new MemoryStream(Encoding.Unicode.GetBytes(layout)))
+            {
+                controllerManager.MainForm.DockPanelMain.LoadFromXml(stream, deserializeDockContent);
+            }
+        }
+    }
+}
