@@ -18,8 +18,17 @@ namespace PCController.Tests
     /// </summary>
     public static class Ui
     {
-        /// <summary>The text of the last message box that Ui dismissed.</summary>
+        /// <summary>The text of the last message box that Ui answered.</summary>
         public static string LastMessage;
+
+        /// <summary>Texts and captions of the message boxes answered since the last Record (or Start).</summary>
+        public static readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+        public static readonly System.Collections.Generic.List<string> Captions = new System.Collections.Generic.List<string>();
+
+        /// <summary>The button that answers the message boxes ("Cancel", "Yes", ...); null closes them.</summary>
+        public static string Answer;
+
+        private static Timer messageTimer;
 
         /// <summary>
         /// The program reads its catalogue beside the executable, which under the test host is the host's
@@ -44,6 +53,7 @@ namespace PCController.Tests
             Settings.Default.Reset();
             ControllerManager._parenesForm = null;
             ControllerManager._parenesMainForm = null;
+            Record();
             ControllerManager manager = new ControllerManager();
             manager.ModuleStart(new string[0]);
             manager.MainForm.Show();
@@ -78,19 +88,35 @@ namespace PCController.Tests
             timer.Start();
         }
 
-        /// <summary>Closes every message box that shows from now on, keeping its text in LastMessage.</summary>
-        public static void DismissMessages()
+        /// <summary>
+        /// Answers every message box from now on, on this thread, and keeps its caption and text (Mono draws the
+        /// text, so it is read from the box): with the button named by Answer, else by closing it.
+        /// </summary>
+        public static void Record()
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            if (messageTimer != null) messageTimer.Dispose();
+            Messages.Clear();
+            Captions.Clear();
+            Answer = null;
+            messageTimer = new Timer { Interval = 20 };
+            messageTimer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
                 {
-                    LastMessage = string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text;
-                    form.Close();
+                    System.Reflection.FieldInfo text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    Messages.Add(LastMessage = text == null ? box.Text : (string)text.GetValue(box));
+                    Captions.Add(box.Text);
+                    if (Answer == null) box.Close();
+                    else box.Controls.OfType<Button>().First(b => b.Text == Answer).PerformClick();
                 }
             };
-            timer.Start();
+            messageTimer.Start();
+        }
+
+        /// <summary>Waits until a message box holding text has shown.</summary>
+        public static bool Shown(string text, int ms = 2000)
+        {
+            return Pump(ms, () => Messages.Any(m => m != null && m.Contains(text)));
         }
 
         /// <summary>Pumps the message loop for ms milliseconds, or until done holds.</summary>

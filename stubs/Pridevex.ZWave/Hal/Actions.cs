@@ -212,7 +212,9 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
             mCancel = true;
         }
 
-        /// <summary>Sends the update request, then each fragment the node asks for, until the node reports its status.</summary>
+        /// <summary>Sends the update request, then each fragment the node asks for, until the node reports its status.
+        /// As with the device, the reports come after the action returned (the node's request report, then each
+        /// fragment when the node asks for it, FragmentIntervalMs apart), so the update can be cancelled while it runs.</summary>
         private void Update(IController controller, IDeviceInfo device, byte[] image, byte[] request, int fragmentSize, QueueAction later)
         {
             Use(controller);
@@ -222,6 +224,16 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
                 return;
             }
             mCancel = false;
+            Thread transfer = new Thread(() => Transfer(controller, device, image, request, fragmentSize));
+            transfer.IsBackground = true;
+            transfer.Start();
+        }
+
+        /// <summary>Time between two fragments of an update (the node's request for the next one).</summary>
+        public static int FragmentIntervalMs = 20;
+
+        private void Transfer(IController controller, IDeviceInfo device, byte[] image, byte[] request, int fragmentSize)
+        {
             byte[] r;
             TransmitStatuses status = Send(controller, device.Id, request, out r);
             if (status != TransmitStatuses.TRANSMIT_COMPLETE_OK || r == null || r.Length < 3 || r[1] != 0x04)
@@ -231,13 +243,15 @@ namespace Pridevex.ZWave.ZWaveHAL.Actions
             }
             if (r[2] != 0xFF)
             {
-                Error(string.Format("Firmware Update Request refused by Node {0}: {1}", device.Id, r[2] == 0x00 ? "invalid combination of manufacturer id and firmware id." : r[2] == 0x01 ? "authentication expected." : r[2] == 0x02 ? "fragment size too large." : "firmware target not upgradable."));
+                // The node's refusal is its status for this update, reported as the end of it.
+                Completed(r[2], 0, string.Format("Firmware Update Request refused by Node {0}: {1}", device.Id, r[2] == 0x00 ? "invalid combination of manufacturer id and firmware id." : r[2] == 0x01 ? "authentication expected." : r[2] == 0x02 ? "fragment size too large." : "firmware target not upgradable."));
                 return;
             }
             int count = Math.Max(1, (image.Length + fragmentSize - 1) / Math.Max(fragmentSize, 1));
             int number = 1;
             while (true)
             {
+                Thread.Sleep(FragmentIntervalMs);
                 if (mCancel)
                 {
                     Completed(0x01, 0, string.Format("Firmware update canceled after {0} of {1} fragments.", number - 1, count));

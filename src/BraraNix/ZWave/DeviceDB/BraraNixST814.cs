@@ -4,14 +4,14 @@ using System.Windows.Forms;
 namespace BraraNix.ZWave.DeviceDB
 {
     /// <summary>
-    /// Step dialog for the ZE-ST8140: the picture shows which button to press, label2 shows the
-    /// step. OK closes with DialogResult.OK; the dialog only hides, so one instance is shown for
-    /// every step.
+    /// Step dialog for the ZE-ST8140 (and, through BraraNixST815, the ZE-ST8150): the picture shows
+    /// which button to press, label2 shows the step. OK closes with DialogResult.OK; the dialog only
+    /// hides, so one instance is shown for every step.
     /// </summary>
     public class BraraNixST814 : Form
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        protected System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Label label1;
         public System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button button1;

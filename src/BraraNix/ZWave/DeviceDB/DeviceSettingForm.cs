@@ -276,9 +276,6 @@ namespace BraraNix.ZWave.DeviceDB
 			}
 
             lblSN.Text = SelZDeviceItem.SN;
-            // Height is set from the top panels so that the dialog fits its visible contents. The
-            // panels are AutoSize, so hidden rows take no space.
-            Height = flowLayoutPanel1.Height + label1.Height;
         }
 
         private void button1_Click(object sender, EventArgs e)

@@ -54,6 +54,7 @@ namespace Pridevex.PCController.Actions
             if (controller == null)
                 return;
             ControllerManager.DoAction(new Action(controller.SetDefault), new object[0], Resources.MsgResetController, false, (byte)0, true);
+            ControllerManager.DocumentModel.SetUpController(controller);
             ControllerManager.Actions.CommonActions.SetUpController();
         }
 

@@ -293,7 +293,8 @@ namespace Pridevex.PCController.Controllers
                             QueueAction quene;
                             if ((quene = isEmptyQueue.Dequeue()) != null && quene.ActionHandler != null)
                             {
-                                this.DoAction(quene);
+                                // The progress dialog belongs to the UI thread, so the command runs there.
+                                this.MainForm.Invoke(new Action(() => this.DoAction(quene)));
                                 // The pause after each command gives the node time to answer
                                 // before the next frame for any node goes out. For example, 3
                                 // awake nodes with one command each and a 500 ms timeout hold the

@@ -64,7 +64,7 @@ namespace Pridevex.PCController.Controls
         /// </summary>
         private void NodesGridViewRowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
         {
-            if (e.StateChanged == DataGridViewElementStates.Selected && e.Row.Selected && !nodesGridView.MultiSelect)
+            if ((e.StateChanged & DataGridViewElementStates.Selected) != 0 && e.Row.Selected && !nodesGridView.MultiSelect)
             {
                 foreach (DataGridViewRow row in nodesGridView.SelectedRows)
                 {

@@ -18,7 +18,10 @@ namespace Pridevex.PCController.Layout
         /// </summary>
         public static void OnLoad(ControllerManager controllerManager, DeserializeDockContent deserializeDockContent)
         {
-            string layout = string.IsNullOrEmpty(Settings.Default.UserLayout) ? Settings.Default.DefaultLayout : Settings.Default.UserLayout;
+            string layout = string.IsNullOrWhiteSpace(Settings.Default.UserLayout) ? Settings.Default.DefaultLayout : Settings.Default.UserLayout;
+            // Mono writes these XML texts back to user.config as blanks; then the declared default layout is used.
+            if (string.IsNullOrWhiteSpace(layout))
+                layout = (string)Settings.Default.Properties["DefaultLayout"].DefaultValue;
             using (MemoryStream stream = new MemoryStream(Encoding.Unicode.GetBytes(layout)))
             {
                 controllerManager.MainForm.DockPanelMain.LoadFromXml(stream, deserializeDockContent);

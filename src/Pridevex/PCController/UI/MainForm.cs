@@ -1750,7 +1750,7 @@ namespace Pridevex.PCController.UI
         /// </summary>
         public void Log(string data)
         {
-            System.IO.File.WriteAllText("LogFiles\\" + DateTime.Now.ToString("yyyyMMddHHmmssfff.txt"), data);
+            System.IO.File.WriteAllText("LogFiles\\" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".txt", data);
         }
 
         /// <summary>
@@ -2627,6 +2627,7 @@ namespace Pridevex.PCController.UI
             this.removeToolStripMenuItem.Name = "removeToolStripMenuItem";
             this.removeToolStripMenuItem.Size = new System.Drawing.Size(224, 22);
             this.removeToolStripMenuItem.Text = "Remove Node";
+            this.removeToolStripMenuItem.Click += new System.EventHandler(this.SetRemoveNode_Click);
             // 
             // checkCurrentDeviceToolStripMenuItem
             // 

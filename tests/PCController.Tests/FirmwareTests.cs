@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Pridevex.Framework;
+using Pridevex.PCController.Actions;
+using Pridevex.PCController.Controllers;
+using Pridevex.PCController.UI;
+using Pridevex.ZWave.Devices;
+using Pridevex.ZWave.Stick;
+using Pridevex.ZWave.ZWaveHAL.Actions;
+using Xunit;
+
+namespace PCController.Tests
+{
+    public class FirmwareTests
+    {
+        /// <summary>One Intel-hex record line: count, address, type, data, two's-complement checksum.</summary>
+        static string Record(int type, int address, params byte[] data)
+        {
+            List<byte> b = new List<byte> { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type };
+            b.AddRange(data);
+            b.Add((byte)-b.Sum(x => x));
+            return ":" + string.Concat(b.Select(x => x.ToString("X2")));
+        }
+
+        static string WriteHex(params string[] records)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "fw" + Guid.NewGuid().ToString("N") + ".hex");
+            File.WriteAllLines(path, records.Concat(new[] { Record(1, 0) }));
+            return path;
+        }
+
+        /// <summary>Mono shows the file dialog as a form: types path into its file name box and presses Open
+        /// (or Cancel when path is null).</summary>
+        static void AnswerFileDialog(string path)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (form == null) return;
+                timer.Dispose();
+                if (path == null) { ((Button)form.CancelButton).PerformClick(); return; }
+                Controls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+                ((Button)form.AcceptButton).PerformClick();
+            };
+            timer.Start();
+        }
+
+        static IEnumerable<Control> Controls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+        }
+
+        static void SelectNode(ControllerManager manager, byte id)
+        {
+            DataGridView grid = manager.NodeForm.nodeGridViewControl.nodesGridView;
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((IDeviceInfo)r.DataBoundItem).Id == id).Cells[0];
+            Ui.Pump(100);
+            Assert.Equal(id, manager.DocumentModel.CurrentDevice.Id);
+        }
+
+        [Fact]
+        public void FirmwareUpdateOverTheAirGetsMetaDataSendsTheImageAndCancels()
+        {
+            ControllerManager manager = Ui.Start();
+            Ui.Connect(manager);
+            Ui.Record();
+            List<string> messages = Ui.Messages;
+            SelectNode(manager, 2);
+            manager.MainForm.FirmwareUpdateToolStripMenuItem.PerformClick();
+            FirmwareUpdateForm form = manager.FirmwareUpdateForm;
+
+            form.GetButton.PerformClick();
+            Assert.True(Ui.Pump(3000, () => form.FirmawareIdTextBox.Text != ""));
+            Assert.Equal(new[] { "00 86", "00 10", "1D 0F", "01", "40", "00 11", "00 10" },
+                new[] { form.ManufacturerIdTextBox.Text, form.FirmawareIdTextBox.Text, form.ChecksumTextBox.Text, form.NumOfTargetsTextBox.Text, form.MaxFragmentSizeTextBox.Text, form.FirmwareIdsTextBox.Text, form.FirmwareIdUpdateTextBox.Text });
+            Assert.True(form.FwUpgradableCheckBox1.Checked);
+
+            byte[] data = Enumerable.Range(0, 400).Select(i => (byte)(i * 7)).ToArray();
+            string file = WriteHex(Enumerable.Range(0, 25).Select(i => Record(0, i * 16, data.Skip(i * 16).Take(16).ToArray())).ToArray());
+            AnswerFileDialog(file);
+            form.BrowseButton.PerformClick();
+            string crc = StickNode.Crc16(0x1D0F, data).ToString("X4");
+            Assert.Equal(file, form.FileNameTextBox.Text);
+            Assert.Equal(crc, form.ChecksumUpdateTextBox.Text);
+
+            form.FirmwareIdUpdateTextBox.Text = "00 12";
+            form.UpdateButton.PerformClick();
+            Assert.True(Ui.Pump(3000, () => messages.Any(m => m.Contains("refused by Node 2: invalid combination"))), string.Join("|", messages));
+            form.FirmwareTargetsListBox.SelectedIndex = 1;
+            Assert.Equal("00 11", form.FirmwareIdUpdateTextBox.Text);
+            form.FirmwareTargetsListBox.SelectedIndex = 0;
+
+            ControllerViewActions.FragmentIntervalMs = 300;
+            Timer cancel = new Timer { Interval = 5 };
+            cancel.Tick += (s, e) => { if (form.FwuProgressBar.Value >= 1) { cancel.Dispose(); form.FwuCancelButton.PerformClick(); } };
+            cancel.Start();
+            form.UpdateButton.PerformClick();
+            Assert.True(Ui.Pump(5000, () => messages.Any(m => m.Contains("canceled"))), string.Join("|", messages));
+            ControllerViewActions.FragmentIntervalMs = 20;
+            Assert.Empty(ZWaveStick.Current.Nodes[2].Image);
+
+            HashSet<int> seen = new HashSet<int>();
+            Timer watch = new Timer { Interval = 5 };
+            watch.Tick += (s, e) => seen.Add(form.FwuProgressBar.Value);
+            watch.Start();
+            form.UpdateButton.PerformClick();
+            Assert.True(Ui.Pump(5000, () => messages.Any(m => m.StartsWith("[0xFF]"))), string.Join("|", messages));
+            watch.Dispose();
+            Assert.True(seen.Count > 3 && form.FwuProgressBar.Value == 10 && form.FwuProgressBar.Maximum == 10, string.Join(",", seen));
+            Assert.Equal(data, ZWaveStick.Current.Nodes[2].Image);
+
+            // After the wait time the node answers again (it restarted) and a second Get shows the new checksum.
+            Assert.Equal(5, manager.Actions.FirmwareUpdateFormActions.WaitTime);
+            Assert.True(Ui.Pump(8000, () => manager.Actions.FirmwareUpdateFormActions.FwUpdateCompleteTime == DateTime.MinValue));
+            form.GetButton.PerformClick();
+            Assert.True(Ui.Pump(3000, () => form.ChecksumTextBox.Text == crc.Insert(2, " ")));
+        }
+
+        [Fact]
+        public void LocalFirmwareUpdateWritesTheImageToTheControllerThenReconnects()
+        {
+            ControllerManager manager = Ui.Start();
+            Ui.Connect(manager);
+            Ui.Record();
+            List<string> messages = Ui.Messages;
+            MainForm main = manager.MainForm;
+            Assert.True(main.LocalFirmwareUpdateToolStripMenuItem.Enabled);
+            IController before = manager.DocumentModel.Controller;
+
+            AnswerFileDialog(null);
+            main.LocalFirmwareUpdateToolStripMenuItem.PerformClick();
+            Assert.Same(before, manager.DocumentModel.Controller);
+            Assert.Empty(ZWaveStick.Current.RunningImage);
+
+            string file = WriteHex(Record(0, 0x0000, 1, 2, 3), Record(4, 0, 0x00, 0x01), Record(0, 0x0010, 9, 8));
+            List<string> progress = new List<string>();
+            Timer watch = new Timer { Interval = 5 };
+            watch.Tick += (s, e) => { if (manager.progressForm != null && !progress.Contains(manager.progressForm.ProgressInfo)) progress.Add(manager.progressForm.ProgressInfo); };
+            watch.Start();
+            AnswerFileDialog(file);
+            main.LocalFirmwareUpdateToolStripMenuItem.PerformClick();
+            watch.Dispose();
+
+            byte[] image = Enumerable.Repeat((byte)0xFF, 131072).ToArray();
+            image[0] = 1; image[1] = 2; image[2] = 3; image[0x10010] = 9; image[0x10011] = 8;
+            Assert.Equal(image, ZWaveStick.Current.RunningImage);
+            Assert.Contains(progress, p => p.EndsWith(" of 1024 written..."));
+            Assert.True(progress.Count(p => p.Contains("packet#")) > 3, string.Join("|", progress));
+            Assert.Contains(progress, p => p.StartsWith("Connecting to device..."));
+            Assert.NotNull(manager.DocumentModel.Controller);
+            Assert.NotSame(before, manager.DocumentModel.Controller);
+            Assert.Equal(4, manager.DocumentModel.Devices.Count);
+            Assert.True(main.LocalFirmwareUpdateToolStripMenuItem.Enabled);
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void GenerateOutputCutsTheImageIntoPacketsOfTheFragmentSize()
+        {
+            MethodInfo generate = typeof(MainFormActions).GetMethod("GenerateOutput", BindingFlags.NonPublic | BindingFlags.Instance);
+            MainFormActions actions = new MainFormActions(null);
+            Func<int, int, List<byte[]>> cut = (length, size) => (List<byte[]>)generate.Invoke(actions, new object[] { Enumerable.Range(0, length).Select(i => (byte)i).ToArray(), size });
+
+            List<byte[]> packets = cut(131072, 0);
+            Assert.Equal(1024, packets.Count);
+            Assert.All(packets, p => Assert.Equal(128, p.Length));
+            Assert.Equal(new[] { 128, 128, 44 }, cut(300, 0).Select(p => p.Length));
+            Assert.Equal(new[] { 100 }, cut(100, 0).Select(p => p.Length));
+            Assert.Equal(Enumerable.Range(0, 300).Select(i => (byte)i), cut(300, 0).SelectMany(p => p));
+            // A fragment size given once stays the size of the later calls.
+            Assert.Equal(new[] { 40, 40 }, cut(80, 40).Select(p => p.Length));
+            Assert.Equal(new[] { 40, 40, 20 }, cut(100, 0).Select(p => p.Length));
+        }
+
+        [Fact]
+        public void HexFileGivesTheImageBytesWithGapsFilled()
+        {
+            string file = WriteHex(Record(0, 0x0002, 0xA1, 0xA2), Record(0, 0x0008, 0xB1), Record(4, 0, 0x00, 0x01), Record(0, 0x0001, 0xC1));
+            SortedList<short, List<byte>> banks = HexFileHelper.ReadIntelHexFile(file, 0xFF);
+            Assert.Equal(new short[] { 0, 1 }, banks.Keys);
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xA1, 0xA2, 0xFF, 0xFF, 0xFF, 0xFF, 0xB1 }, banks[0]);
+            byte[] image = HexFileHelper.GetBytes(banks, 0xFF);
+            Assert.Equal(0x10002, image.Length);
+            Assert.Equal(new byte[] { 0xFF, 0xC1 }, image.Skip(0x10000));
+            Assert.True(image.Skip(9).Take(0x10000 - 9).All(b => b == 0xFF));
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xA1 }, HexFileHelper.GetBytes(banks, 3, 0xFF));
+
+            File.WriteAllLines(file, new[] { Record(0, 0, 1, 2).Substring(0, 11) + "00", Record(1, 0) });
+            Assert.Throws<FormatException>(() => HexFileHelper.ReadIntelHexFile(file, 0xFF));
+        }
+
+        [Fact]
+        public void TheNodeChecksTheImageCrcAndKeepsOnlyAnImageThatMatches()
+        {
+            ControllerManager manager = Ui.Start();
+            Ui.Connect(manager);
+            Ui.Record();
+            List<string> messages = Ui.Messages;
+            ControllerViewActions hal = manager.CustomLoader.ControllerViewActions;
+            Assert.Equal(0xE5CC, hal.CalcCrc16(System.Text.Encoding.ASCII.GetBytes("123456789").ToList()));
+            IDeviceInfo node = manager.DocumentModel.Devices.First(d => d.Id == 2);
+            byte[] image = Enumerable.Range(0, 100).Select(i => (byte)i).ToArray();
+            ushort crc = hal.CalcCrc16(image.ToList());
+
+            hal.FirmwareMetaDataUpdateV3Action(manager.DocumentModel.Controller, node, image, 0x00, 0x86, 0x00, 0x11, (byte)(crc >> 8), (byte)(crc ^ 1), 1, 0, 40);
+            Assert.True(Ui.Pump(3000, () => messages.Any(m => m == "[0x00] The device found a checksum error in the image.")), string.Join("|", messages));
+            ControllerViewActions.FragmentIntervalMs = 20;
+            Assert.Empty(ZWaveStick.Current.Nodes[2].Image);
+
+            hal.FirmwareMetaDataUpdateV3Action(manager.DocumentModel.Controller, node, image, 0x00, 0x86, 0x00, 0x11, (byte)(crc >> 8), (byte)crc, 1, 0, 40);
+            Assert.True(Ui.Pump(3000, () => messages.Any(m => m.StartsWith("[0xFF]"))), string.Join("|", messages));
+            Assert.Equal(image, ZWaveStick.Current.Nodes[2].Image);
+            Assert.Equal(new[] { (byte)(crc >> 8), (byte)crc }, ZWaveStick.Current.Nodes[2].Checksum);
+        }
+    }
+}
