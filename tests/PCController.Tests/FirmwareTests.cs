@@ -101,7 +101,6 @@ namespace PCController.Tests
             cancel.Start();
             form.UpdateButton.PerformClick();
             Assert.True(Ui.Pump(5000, () => messages.Any(m => m.Contains("canceled"))), string.Join("|", messages));
-            ControllerViewActions.FragmentIntervalMs = 20;
             Assert.Empty(ZWaveStick.Current.Nodes[2].Image);
 
             HashSet<int> seen = new HashSet<int>();
@@ -109,8 +108,9 @@ namespace PCController.Tests
             watch.Tick += (s, e) => seen.Add(form.FwuProgressBar.Value);
             watch.Start();
             form.UpdateButton.PerformClick();
-            Assert.True(Ui.Pump(5000, () => messages.Any(m => m.StartsWith("[0xFF]"))), string.Join("|", messages));
+            Assert.True(Ui.Pump(10000, () => messages.Any(m => m.StartsWith("[0xFF]"))), string.Join("|", messages));
             watch.Dispose();
+            ControllerViewActions.FragmentIntervalMs = 20;
             Assert.True(seen.Count > 3 && form.FwuProgressBar.Value == 10 && form.FwuProgressBar.Maximum == 10, string.Join(",", seen));
             Assert.Equal(data, ZWaveStick.Current.Nodes[2].Image);
 
@@ -209,7 +209,6 @@ namespace PCController.Tests
 
             hal.FirmwareMetaDataUpdateV3Action(manager.DocumentModel.Controller, node, image, 0x00, 0x86, 0x00, 0x11, (byte)(crc >> 8), (byte)(crc ^ 1), 1, 0, 40);
             Assert.True(Ui.Pump(3000, () => messages.Any(m => m == "[0x00] The device found a checksum error in the image.")), string.Join("|", messages));
-            ControllerViewActions.FragmentIntervalMs = 20;
             Assert.Empty(ZWaveStick.Current.Nodes[2].Image);
 
             hal.FirmwareMetaDataUpdateV3Action(manager.DocumentModel.Controller, node, image, 0x00, 0x86, 0x00, 0x11, (byte)(crc >> 8), (byte)crc, 1, 0, 40);

@@ -507,6 +507,8 @@ namespace Pridevex.ZWave.Stick
 
         private void WakeDue()
         {
+            if (current != this)
+                return; // a stick that was replaced is no longer plugged in
             List<byte> due;
             lock (Sync)
             {
