@@ -99,6 +99,7 @@ namespace PCController.Tests
             Timer cancel = new Timer { Interval = 5 };
             cancel.Tick += (s, e) => { if (form.FwuProgressBar.Value >= 1) { cancel.Dispose(); form.FwuCancelButton.PerformClick(); } };
             cancel.Start();
+            Assert.True(Ui.Pump(3000, () => form.UpdateButton.Enabled));
             form.UpdateButton.PerformClick();
             Assert.True(Ui.Pump(5000, () => messages.Any(m => m.Contains("canceled"))), string.Join("|", messages));
             Assert.Empty(ZWaveStick.Current.Nodes[2].Image);
@@ -107,6 +108,7 @@ namespace PCController.Tests
             Timer watch = new Timer { Interval = 5 };
             watch.Tick += (s, e) => seen.Add(form.FwuProgressBar.Value);
             watch.Start();
+            Assert.True(Ui.Pump(3000, () => form.UpdateButton.Enabled));
             form.UpdateButton.PerformClick();
             Assert.True(Ui.Pump(10000, () => messages.Any(m => m.StartsWith("[0xFF]"))), string.Join("|", messages));
             watch.Dispose();
