@@ -59,7 +59,7 @@ namespace PCController.Tests
             List<LogPacket> traced = new List<LogPacket>();
             LogPacketDelegate count = p => { lock (traced) traced.Add(p); };
             ControllerManager m = Ui.Start(Net);
-            ZWaveStick.Traced += count;
+            ZWaveStick.Current.Traced += count;
             try
             {
                 Ui.Connect(m);
@@ -77,7 +77,7 @@ namespace PCController.Tests
             }
             finally
             {
-                ZWaveStick.Traced -= count;
+                ZWaveStick.Current.Traced -= count;
             }
 
             m.LogForm.Close();

@@ -22,6 +22,7 @@ namespace PCController.Tests
             Settings.Default.Reset();
             host.Show();
             ControllerManager manager = new ControllerManager();
+            Ui.Retire(manager);
             manager.Start(host, host, new string[0]);
             Ui.Pump(300);
             if (connect)

@@ -30,6 +30,9 @@ namespace PCController.Tests
 
         private static Timer messageTimer;
 
+        /// <summary>The program the last test started; the next start closes it.</summary>
+        private static ControllerManager last;
+
         /// <summary>
         /// The program reads its catalogue beside the executable, which under the test host is the host's
         /// folder, and its other files from the current folder: both are given the program's own files.
@@ -49,16 +52,28 @@ namespace PCController.Tests
         /// </summary>
         public static ControllerManager Start(string networkXml = null)
         {
+            ControllerManager manager = new ControllerManager();
+            Retire(manager);
             ZWaveStick.Current = networkXml == null ? ZWaveStick.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZWaveStick.xml")) : ZWaveStick.Parse(networkXml);
             Settings.Default.Reset();
             ControllerManager._parenesForm = null;
             ControllerManager._parenesMainForm = null;
             Record();
-            ControllerManager manager = new ControllerManager();
             manager.ModuleStart(new string[0]);
             manager.MainForm.Show();
             Pump(300);
             return manager;
+        }
+
+        /// <summary>
+        /// Hides the main window of the program the last test started (closing it does that), so that its views are no
+        /// longer drawn, and keeps the next one.
+        /// </summary>
+        public static void Retire(ControllerManager next)
+        {
+            if (last != null && last.MainForm != null && !last.MainForm.IsDisposed)
+                last.MainForm.Close();
+            last = next;
         }
 
         /// <summary>Connects through Settings: picks the interface whose text holds port, then OK.</summary>

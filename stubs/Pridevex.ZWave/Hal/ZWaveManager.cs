@@ -41,11 +41,11 @@ namespace Pridevex.ZWave
 
         public SessionLayer SessionLayer { get; private set; }
 
-        /// <summary>Starts tracing the frames of the stick.</summary>
+        /// <summary>Starts tracing the frames of the stick in use.</summary>
         public void Init(LibraryModes mode, bool isTraceEnabled)
         {
-            ZWaveStick.Traced -= OnTraced;
-            ZWaveStick.Traced += OnTraced;
+            ZWaveStick.Current.Traced -= OnTraced;
+            ZWaveStick.Current.Traced += OnTraced;
         }
 
         private void OnTraced(LogPacket packet)

@@ -44,8 +44,8 @@ namespace Pridevex.ZWave.Stick
             set { current = value; }
         }
 
-        /// <summary>Every frame to (IsPut) and from the stick.</summary>
-        public static event LogPacketDelegate Traced;
+        /// <summary>Every frame to (IsPut) and from this stick.</summary>
+        public event LogPacketDelegate Traced;
 
         public readonly object Sync = new object();
         public List<StickPort> Ports = new List<StickPort>();
