@@ -232,6 +232,7 @@ namespace PCController.Tests
             Click(f.vcRequestNodeNeighborUpdateToolStripButton);
             Assert.Contains((byte)2, stick.Routing[5]);
             Assert.True(Shown("Request Neighbors Update Done"));
+            Assert.True(Ui.Pump(500, () => m.MainForm.Enabled), "the message left the windows disabled");
 
             Select(m, 1);
             Click(f.vcSetSucToolStripMenuItem);

@@ -1086,11 +1086,12 @@ namespace Pridevex.PCController.Controllers
         public void ShowMessage(string message, bool isError)
         {
             // The message box is marshalled through _parenesForm, or through MainForm (with no
-            // owner) if no host form was given. It also hides the progress form, if one exists,
-            // first so the message is not covered by it.
+            // owner) if no host form was given. It also ends the progress dialog, if one exists,
+            // first so the message is not covered by it; ending it by its DialogResult, not by
+            // hiding it, gives back the windows it disabled under Mono too.
             (_parenesForm ?? this.MainForm).BeginInvoke(new EventHandler((object x, EventArgs e) =>
             {
-                if (this.progressForm != null) this.progressForm.Visible = false;
+                if (this.progressForm != null) this.progressForm.DialogResult = DialogResult.Cancel;
                 MessageBox.Show(_parenesForm, message, AboutBox.AssemblyProduct, MessageBoxButtons.OK, isError ? MessageBoxIcon.Warning : MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             }));
         }
