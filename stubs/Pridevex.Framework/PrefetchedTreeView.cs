@@ -1,7 +1,7 @@
 // Stand-in for the outside library Pridevex.Framework: PrefetchedTreeView, a TreeView bound to a list that
 // shows, for the list's current item (its CurrencyManager in this control's BindingContext), the tree of
 // PrefetchedObjects that the CreatePrefetchedObject callback builds for that item, rebuilt when the
-// position moves or the current item changes.
+// position moves or the current item changes (on the tree's own thread, whichever thread moved it).
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -86,6 +86,12 @@ namespace Pridevex.Framework.UI.Controls
 
         private void RefreshTree()
         {
+            // The list and its position also change on the controller's threads: the tree is rebuilt on its own.
+            if (IsHandleCreated && InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(RefreshTree));
+                return;
+            }
             BeginUpdate();
             try
             {
