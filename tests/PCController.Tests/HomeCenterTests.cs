@@ -14,27 +14,34 @@ namespace PCController.Tests
 {
     public class HomeCenterTests
     {
-        /// <summary>Starts the module hosted by a form of its own (as a home-center host does) and connects.</summary>
-        private static ControllerManager Host(Form host, bool connect = true)
+        /// <summary>
+        /// Runs test on the module started by a form of its own (as a home-center host does), connected unless told
+        /// otherwise, with the message boxes answered and their captions kept; then drops the host.
+        /// </summary>
+        private static void Hosted(Action<Form, ControllerManager, List<string>> test, bool connect = true)
         {
-            Ui.Pump(0);
-            ZWaveStick.Current = ZWaveStick.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZWaveStick.xml"));
-            Settings.Default.Reset();
-            host.Show();
-            ControllerManager manager = new ControllerManager();
-            Ui.Retire(manager);
-            manager.Start(host, host, new string[0]);
-            Ui.Pump(300);
-            if (connect)
-                Ui.Connect(manager);
-            return manager;
-        }
-
-        private static void Stop(Form host)
-        {
-            ControllerManager._parenesForm = null;
-            ControllerManager._parenesMainForm = null;
-            host.Dispose();
+            Form host = new Form();
+            Ui.Record();
+            try
+            {
+                Ui.Pump(0);
+                ZWaveStick.Current = ZWaveStick.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZWaveStick.xml"));
+                Settings.Default.Reset();
+                host.Show();
+                ControllerManager manager = new ControllerManager();
+                Ui.Retire(manager);
+                manager.Start(host, host, new string[0]);
+                Ui.Pump(300);
+                if (connect)
+                    Ui.Connect(manager);
+                test(host, manager, Ui.Captions);
+            }
+            finally
+            {
+                ControllerManager._parenesForm = null;
+                ControllerManager._parenesMainForm = null;
+                host.Dispose();
+            }
         }
 
         private static T C<T>(Form form, string name) where T : Control
@@ -79,12 +86,8 @@ namespace PCController.Tests
         [Fact]
         public void AddDeviceOpensTheCatalogueDialogsAndReturnsNullOnCancelOrWithoutController()
         {
-            Form host = new Form();
-            Ui.Record();
-            List<string> messages = Ui.Captions;
-            try
+            Hosted((host, manager, messages) =>
             {
-                ControllerManager manager = Host(host, false);
                 MainForm main = manager.MainForm;
                 Assert.Null(main.HomeCenterAddDevice(host, main.LivingDevices));
                 Ui.Connect(manager);
@@ -116,22 +119,14 @@ namespace PCController.Tests
                 ZDevice model = (ZDevice)main.HomeCenterAddDevice(host, main.LivingDevices).Values.Cast<object>().Single();
                 Assert.Equal(new[] { "1/2", "2/2" }, steps);
                 Assert.Equal(new object[] { "ZE-ST8150", "Garden", "3", 400, 5 }, new object[] { model.Name, model.Location, model.Group, model.Parameter._ParameterDetail[6].value, model.NodeId });
-            }
-            finally
-            {
-                Stop(host);
-            }
+            }, false);
         }
 
         [Fact]
         public void AddDeviceAddsTheNodeAndSendsTheModelsGroupAndConfiguration()
         {
-            Form host = new Form();
-            Ui.Record();
-            List<string> messages = Ui.Captions;
-            try
+            Hosted((host, manager, messages) =>
             {
-                ControllerManager manager = Host(host);
                 MainForm main = manager.MainForm;
                 List<string> steps = new List<string>();
                 Pick("SENSOR", "ZE-ST8140", settings =>
@@ -155,22 +150,14 @@ namespace PCController.Tests
                 Assert.Equal(new byte[] { 3 }, node.Config[7]);
                 Assert.Equal(new byte[] { 10 }, node.Config[8]);
                 Assert.Equal(new[] { "Update Network", "Update Network", "Update Network", "Add Group" }, messages.Where(m => m != AboutBox.AssemblyProduct));
-            }
-            finally
-            {
-                Stop(host);
-            }
+            });
         }
 
         [Fact]
         public void HomeCenterCallsSwitchQueryRemoveAndSetTheController()
         {
-            Form host = new Form();
-            Ui.Record();
-            List<string> messages = Ui.Captions;
-            try
+            Hosted((host, manager, messages) =>
             {
-                ControllerManager manager = Host(host);
                 MainForm main = manager.MainForm;
                 ZWaveStick stick = ZWaveStick.Current;
                 Pridevex.ZWave.Devices.IDeviceInfo device = manager.DocumentModel.Devices.First(d => d.Id == 2);
@@ -208,22 +195,15 @@ namespace PCController.Tests
                 Assert.NotEqual(homeId, stick.HomeId);
                 Assert.Equal(new byte[] { 1 }, stick.Nodes.Keys);
                 Assert.True(Ui.Pump(1000, () => manager.DocumentModel.Devices.Count == 1));
-            }
-            finally
-            {
-                Stop(host);
-            }
+            });
         }
 
         [Fact]
         public void SendersBuildBigEndianConfigurationValuesAndMultiChannelFrames()
         {
-            Form host = new Form();
-            Ui.Record();
-            List<string> messages = Ui.Captions;
-            try
+            Hosted((host, manager, messages) =>
             {
-                MainForm main = Host(host).MainForm;
+                MainForm main = manager.MainForm;
                 StickNode node2 = ZWaveStick.Current.Node(2), node4 = ZWaveStick.Current.Node(4);
                 main.SetDevicConfig(2, "3", "1", "200");
                 main.SetDevicConfig(2, "4", "2", "1030");
@@ -244,11 +224,7 @@ namespace PCController.Tests
                 Assert.Equal(new byte[] { 1 }, node4.Associations[2]);
                 Assert.Equal(new byte[] { 1, 1 }, node4.EndPointAssociations[2].Single());
                 Assert.Equal(new byte[] { 1, 1 }, node4.EndPointAssociations[1].Single());
-            }
-            finally
-            {
-                Stop(host);
-            }
+            });
         }
 
         [Fact]
