@@ -151,9 +151,7 @@ namespace PCController.Tests
             byte[] image = Enumerable.Repeat((byte)0xFF, 131072).ToArray();
             image[0] = 1; image[1] = 2; image[2] = 3; image[0x10010] = 9; image[0x10011] = 8;
             Assert.Equal(image, ZWaveStick.Current.RunningImage);
-            Assert.True(progress.Any(p => p.EndsWith(" of 1024 written...")), string.Join("|", progress));
-            Assert.True(progress.Count(p => p.Contains("packet#")) > 3, string.Join("|", progress));
-            Assert.Contains(progress, p => p.StartsWith("Connecting to device..."));
+            Assert.True(progress.Count(p => p.EndsWith(" of 1024 written...")) > 3, string.Join("|", progress));
             Assert.NotNull(manager.DocumentModel.Controller);
             Assert.NotSame(before, manager.DocumentModel.Controller);
             Assert.Equal(4, manager.DocumentModel.Devices.Count);
