@@ -94,6 +94,11 @@ namespace PCController.Tests
         {
             ControllerManager m = Ui.Start(Net);
             Ui.Connect(m);
+            // Reload Topology reads the nodes again: they keep the types that the program gave them.
+            m.MainForm.TopologyMapToolStripMenuItem.PerformClick();
+            Ui.Pump(200);
+            m.RoutingTableForm.ReloadTopologyToolStripMenuItem.PerformClick();
+            Ui.Pump(500);
             ErttForm f = OpenErtt(m);
             f.TestIterationsNumericUpDown.Value = 3;
             f.BasicSetVal255RadioButton.Checked = true;
@@ -103,6 +108,7 @@ namespace PCController.Tests
             m.NodeForm.nodeGridViewControl.nodesGridView.ClearSelection();
             RunErtt(f);
             Assert.Equal(new[] { "001 STATE_FAIL 3", "002 STATE_RX_RESPONSE 0", "003 STATE_FAIL 3", "004 STATE_FAIL 3", "005 STATE_RX_RESPONSE 0", "006 STATE_RX_RESPONSE 0" }, Report(f));
+            Assert.Equal(m.DocumentModel.Devices.Select(d => d.Type), f.ReportDataGridView.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
             Assert.Equal("18", f.PacketSentLabel.Text);
             Assert.Equal("9", f.PacketReceivedLabel.Text);
             Assert.Equal(0xFF, ZWaveStick.Current.Node(2).Level);

@@ -108,6 +108,20 @@ namespace Pridevex.ZWave.Devices
         public RoleTypes RoleType { get; private set; }
         /// <summary>Whether the node itself answered with its node information when this was read.</summary>
         public bool Answered { get; internal set; }
+
+        /// <summary>Takes in what a new read of the node gave; the Type and queue override that the program set stay.</summary>
+        internal void Refresh(DeviceInfo read)
+        {
+            Capability = read.Capability;
+            Security = read.Security;
+            Reserved = read.Reserved;
+            Basic = read.Basic;
+            Generic = read.Generic;
+            Specific = read.Specific;
+            SupportedCommandClasses = read.SupportedCommandClasses;
+            RoleType = read.RoleType;
+            Answered = read.Answered;
+        }
     }
 
     /// <summary>
@@ -318,7 +332,10 @@ namespace Pridevex.ZWave.Devices
             Close();
         }
 
-        /// <summary>Reads the node list, each node's protocol info, and the node info of those that hear now.</summary>
+        /// <summary>
+        /// Reads the node list, each node's protocol info, and the node info of those that hear now. A node already
+        /// held keeps its object (and so the Type the program gave it) and takes in what was read.
+        /// </summary>
         public List<IDeviceInfo> GetNodes()
         {
             List<IDeviceInfo> nodes = new List<IDeviceInfo>();
@@ -328,7 +345,12 @@ namespace Pridevex.ZWave.Devices
                 DeviceInfo d = ReadNode(id, n != null && (n.Listening || n.Flirs != 0 || n.IsAwake));
                 if (d != null)
                 {
-                    nodes.Add(d);
+                    DeviceInfo known = IncludedNodes.Find(x => x.Id == id) as DeviceInfo;
+                    if (known != null)
+                    {
+                        known.Refresh(d);
+                    }
+                    nodes.Add(known ?? d);
                 }
             }
             IncludedNodes = nodes;

@@ -72,6 +72,8 @@ namespace Pridevex.ZWave.Stick
         public byte[] RunningImage = new byte[0];
         public byte[] RunningChecksum = StickNode.Crc(new byte[0]);
         public DateTime RestartUntil = DateTime.MinValue;
+        /// <summary>Time on the air of one frame to a node, and of its answer.</summary>
+        public const int AirTimeMs = 5;
         /// <summary>How long an add or remove waits for a button press.</summary>
         public int LearnTimeoutMs = 20000;
         /// <summary>Unsolicited frames (function id, parameters) for the connection holding the port.</summary>
@@ -414,6 +416,7 @@ namespace Pridevex.ZWave.Stick
         /// <summary>Asks a node for its NODE_INFO; returns it as the node holds it (basic, generic, specific, classes) or null.</summary>
         public byte[] RequestNodeInfo(byte id)
         {
+            Thread.Sleep(2 * AirTimeMs);
             lock (Sync)
             {
                 Frame(true, true, 0x60, id);
@@ -443,6 +446,7 @@ namespace Pridevex.ZWave.Stick
         /// <summary>Sends an application frame to a node (0xFF: to all); the node's answering frame, if any, is returned in reply.</summary>
         public TransmitStatuses SendData(byte id, byte[] data, TransmitOptions options, out byte[] reply)
         {
+            Thread.Sleep(2 * AirTimeMs);
             lock (Sync)
             {
                 byte fid = NextFuncId();
@@ -965,7 +969,7 @@ namespace Pridevex.ZWave.Stick
                         {
                             TestReport(new byte[] { 0x02, 0x00, id, (byte)st, 0x00 });
                         }
-                        Thread.Sleep(Math.Max((int)delay, 1));
+                        Thread.Sleep(2 * AirTimeMs + delay);
                     }
                     if (testCmd != 1 && testRunning)
                     {
