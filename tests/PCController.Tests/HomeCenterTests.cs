@@ -169,7 +169,8 @@ namespace PCController.Tests
                 main.HomeCenterSetListeningNodeValue(device, 0x63);
                 Ui.Pump(300);
                 Assert.Equal(0x63, stick.Node(2).Level);
-                main.HomeCenterGetListeningNodeStatus(device);
+                Assert.Equal(2, manager.DocumentModel.CurrentDevice.Id);
+                Menu(main, "getListeningStatusToolStripMenuItem").PerformClick();
                 Assert.True(Ui.Pump(2000, () => manager.LogForm.logViewControl.DataTable.Rows.Cast<System.Data.DataRow>().Any(r => ((string)r["ParameterString"]).EndsWith("02 03 20 03 63"))));
 
                 main.SetDeviceNegiborhood(2);

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Pridevex.PCController.Controllers;
 using Pridevex.PCController.UI;
+using Pridevex.ZWave.Enums;
 using Xunit;
 
 namespace PCController.Tests
@@ -26,6 +27,28 @@ namespace PCController.Tests
             Ui.Pump(200);
             WeifenLuo.WinFormsUI.Docking.DockContent[] views = { manager.PollForm, manager.RoutingTableForm, manager.FirmwareUpdateForm, manager.ErttForm, manager.AssociationsForm, manager.CommandClassForm, manager.SetupRouteForm };
             Assert.All(views, v => Assert.True(v != null && !v.IsHidden && v.DockPanel == main.DockPanelMain, v == null ? "null" : v.Name));
+        }
+
+        [Fact]
+        public void ExitEndsTheProgramWhereClosingTheWindowOnlyHidesIt()
+        {
+            // Exit asks every open window to close, those of the programs that earlier tests started too.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                form.Dispose();
+            ControllerManager manager = Ui.Start();
+            Ui.Connect(manager);
+            MainForm main = manager.MainForm;
+            main.Close();
+            Ui.Pump(200);
+            Assert.False(main.Visible || main.IsDisposed);
+            Assert.Equal(ConnectionStatuses.Opened, manager.DocumentModel.Controller.ConnectionStatus);
+
+            // Exit closes the window for good: the program lets its controller go.
+            main.Show();
+            main.ExitToolStripMenuItem.PerformClick();
+            Ui.Pump(200);
+            Assert.True(main.IsDisposed);
+            Assert.Equal(ConnectionStatuses.Closed, manager.DocumentModel.Controller.ConnectionStatus);
         }
 
         [Fact]

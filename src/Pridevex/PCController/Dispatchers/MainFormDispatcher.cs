@@ -8,8 +8,9 @@ namespace Pridevex.PCController.Dispatchers
 {
     /// <summary>
     /// Wires MainForm to MainFormActions. Bind runs before the DocumentModel exists, so only the
-    /// main form actions are touched. Closing and Exit stay with MainForm's own handlers, which hide
-    /// the form.
+    /// main form actions are touched. OnFormClosing runs when the form really closes and is
+    /// disposed (Exit, or the host ending), not when MainForm's own closing handler only hides it;
+    /// Mono raises no FormClosed for the close that Application.Exit makes.
     /// </summary>
     public class MainFormDispatcher : IViewDispatcher
     {
@@ -18,6 +19,8 @@ namespace Pridevex.PCController.Dispatchers
             MainForm f = (MainForm)view;
             MainFormActions a = actions.MainFormActions;
             f.Load += a.OnFormLoad;
+            f.Disposed += a.OnFormClosing;
+            f.ExitToolStripMenuItem.Click += a.OnExitToolStripMenuItemClick;
             f.KeyUp += a.OnKeyUp;
             f.ERTTToolStripMenuItem.Click += a.OnErttClick;
             f.TopologyMapToolStripMenuItem.Click += a.OnTopologyMapToolStripMenuItemClick;
@@ -44,6 +47,8 @@ namespace Pridevex.PCController.Dispatchers
             MainForm f = (MainForm)view;
             MainFormActions a = actions.MainFormActions;
             f.Load -= a.OnFormLoad;
+            f.Disposed -= a.OnFormClosing;
+            f.ExitToolStripMenuItem.Click -= a.OnExitToolStripMenuItemClick;
             f.KeyUp -= a.OnKeyUp;
             f.ERTTToolStripMenuItem.Click -= a.OnErttClick;
             f.TopologyMapToolStripMenuItem.Click -= a.OnTopologyMapToolStripMenuItemClick;

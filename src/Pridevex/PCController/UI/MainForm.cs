@@ -2223,16 +2223,18 @@ namespace Pridevex.PCController.UI
 
         private void getListeningStatusToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            HomeCenterGetListeningNodeStatus(_controllerManager.DocumentModel.CurrentDevice);
         }
 
         /// <summary>
-        /// Closing is cancelled and the form is hidden, so the form and the controller it drives
-        /// stay alive. Close from the Exit item also ends up here.
+        /// The form's own close (its X button, or Close from the Exit item) is cancelled and the form is
+        /// hidden, so the form and the controller it drives stay alive. The close that Application.Exit
+        /// makes (the Exit item's dispatcher handler) goes through and ends the program.
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
-            Hide();
+            e.Cancel = e.CloseReason != CloseReason.ApplicationExitCall;
+            if (e.Cancel) Hide();
         }
 
         #endregion
