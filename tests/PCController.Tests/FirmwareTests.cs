@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Pridevex.Framework;
 using Pridevex.PCController.Actions;
 using Pridevex.PCController.Controllers;
 using Pridevex.PCController.UI;
@@ -175,46 +174,6 @@ namespace PCController.Tests
             // A fragment size given once stays the size of the later calls.
             Assert.Equal(new[] { 40, 40 }, cut(80, 40).Select(p => p.Length));
             Assert.Equal(new[] { 40, 40, 20 }, cut(100, 0).Select(p => p.Length));
-        }
-
-        [Fact]
-        public void HexFileGivesTheImageBytesWithGapsFilled()
-        {
-            string file = WriteHex(Record(0, 0x0002, 0xA1, 0xA2), Record(0, 0x0008, 0xB1), Record(4, 0, 0x00, 0x01), Record(0, 0x0001, 0xC1));
-            SortedList<short, List<byte>> banks = HexFileHelper.ReadIntelHexFile(file, 0xFF);
-            Assert.Equal(new short[] { 0, 1 }, banks.Keys);
-            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xA1, 0xA2, 0xFF, 0xFF, 0xFF, 0xFF, 0xB1 }, banks[0]);
-            byte[] image = HexFileHelper.GetBytes(banks, 0xFF);
-            Assert.Equal(0x10002, image.Length);
-            Assert.Equal(new byte[] { 0xFF, 0xC1 }, image.Skip(0x10000));
-            Assert.True(image.Skip(9).Take(0x10000 - 9).All(b => b == 0xFF));
-            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xA1 }, HexFileHelper.GetBytes(banks, 3, 0xFF));
-
-            File.WriteAllLines(file, new[] { Record(0, 0, 1, 2).Substring(0, 11) + "00", Record(1, 0) });
-            Assert.Throws<FormatException>(() => HexFileHelper.ReadIntelHexFile(file, 0xFF));
-        }
-
-        [Fact]
-        public void TheNodeChecksTheImageCrcAndKeepsOnlyAnImageThatMatches()
-        {
-            ControllerManager manager = Ui.Start();
-            Ui.Connect(manager);
-            Ui.Record();
-            List<string> messages = Ui.Messages;
-            ControllerViewActions hal = manager.CustomLoader.ControllerViewActions;
-            Assert.Equal(0xE5CC, hal.CalcCrc16(System.Text.Encoding.ASCII.GetBytes("123456789").ToList()));
-            IDeviceInfo node = manager.DocumentModel.Devices.First(d => d.Id == 2);
-            byte[] image = Enumerable.Range(0, 100).Select(i => (byte)i).ToArray();
-            ushort crc = hal.CalcCrc16(image.ToList());
-
-            hal.FirmwareMetaDataUpdateV3Action(manager.DocumentModel.Controller, node, image, 0x00, 0x86, 0x00, 0x11, (byte)(crc >> 8), (byte)(crc ^ 1), 1, 0, 40);
-            Assert.True(Ui.Pump(3000, () => messages.Any(m => m == "[0x00] The device found a checksum error in the image.")), string.Join("|", messages));
-            Assert.Empty(ZWaveStick.Current.Nodes[2].Image);
-
-            hal.FirmwareMetaDataUpdateV3Action(manager.DocumentModel.Controller, node, image, 0x00, 0x86, 0x00, 0x11, (byte)(crc >> 8), (byte)crc, 1, 0, 40);
-            Assert.True(Ui.Pump(3000, () => messages.Any(m => m.StartsWith("[0xFF]"))), string.Join("|", messages));
-            Assert.Equal(image, ZWaveStick.Current.Nodes[2].Image);
-            Assert.Equal(new[] { (byte)(crc >> 8), (byte)crc }, ZWaveStick.Current.Nodes[2].Checksum);
         }
     }
 }

@@ -761,8 +761,8 @@ namespace Pridevex.PCController.Controllers
         public Object DoAction(System.Delegate eventHandler, object[] parameters, string progressInfo, bool canCancel = false, byte commandType = 0, bool IsShowProgrssbar = true)
         {
             // Re-entry guard for the progress dialog. A second call while one action is running
-            // returns null at once instead of queuing. The flag is a plain bool, so calls from the
-            // queue thread and the UI thread are not serialized.
+            // returns null at once instead of queuing. The flag is a plain bool: the queue thread
+            // runs its commands through MainForm.Invoke, so every call comes on the UI thread.
             if (isBusy)
                 return null;
             isBusy = true;
