@@ -7,8 +7,9 @@ namespace Pridevex.PCController.Controls
     /// The node list of the node view: a full-row grid whose columns are added by
     /// NodeFormActions.OnFormLoad, and the image list shared by its bit-image columns and the node
     /// info tree (0 listening, 1 virtual, 2 device, 3 parameter, 4 value). Selecting a row replaces
-    /// the selection: MainForm's node automation selects rows again after moving the current
-    /// position and then needs exactly one selected row.
+    /// the selection: MainForm's home-center calls (SetDevicConfig, SetMultiSwitchReturnConfig,
+    /// SetDeviceGroup, HomeCenterSet*, HomeCenterGetListeningNodeStatus) select the node's row again
+    /// after moving the current position to 0 and act only when SelectedRows.Count == 1.
     /// </summary>
     public class NodeGridViewControl : UserControl
     {
