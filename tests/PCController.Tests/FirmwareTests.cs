@@ -156,6 +156,14 @@ namespace PCController.Tests
             Assert.Equal(4, manager.DocumentModel.Devices.Count);
             Assert.True(main.LocalFirmwareUpdateToolStripMenuItem.Enabled);
             Assert.Empty(messages);
+
+            // A write that the controller refuses (its memory ends half-way) is logged, and the image stays.
+            ZWaveStick.Current.NvmSize = 65536;
+            AnswerFileDialog(file);
+            main.LocalFirmwareUpdateToolStripMenuItem.PerformClick();
+            Assert.True(Ui.Pump(1000, () => manager.LogForm.txtLog.Text.Contains("Local Firmware Update failed: NVM write of 128 bytes at 65536 failed.")));
+            Assert.Equal(image, ZWaveStick.Current.RunningImage);
+            Assert.Equal(4, manager.DocumentModel.Devices.Count);
         }
 
         [Fact]

@@ -170,8 +170,18 @@ namespace PCController.Tests
                 Ui.Pump(300);
                 Assert.Equal(0x63, stick.Node(2).Level);
                 Assert.Equal(2, manager.DocumentModel.CurrentDevice.Id);
+                Func<int> answers = () => manager.LogForm.logViewControl.DataTable.Rows.Cast<System.Data.DataRow>().Count(r => ((string)r["ParameterString"]).EndsWith("02 03 20 03 63"));
                 Menu(main, "getListeningStatusToolStripMenuItem").PerformClick();
-                Assert.True(Ui.Pump(2000, () => manager.LogForm.logViewControl.DataTable.Rows.Cast<System.Data.DataRow>().Any(r => ((string)r["ParameterString"]).EndsWith("02 03 20 03 63"))));
+                Assert.True(Ui.Pump(2000, () => answers() == 1));
+
+                // The host starting the module again keeps its one controller and log: the next answer is logged once.
+                manager.Start(host, host, new string[0]);
+                Ui.Pump(300);
+                Ui.Connect(manager);
+                main.HomeCenterGetListeningNodeStatus(manager.DocumentModel.Devices.First(d => d.Id == 2));
+                Assert.True(Ui.Pump(2000, () => answers() == 2));
+                Ui.Pump(500);
+                Assert.Equal(2, answers());
 
                 main.SetDeviceNegiborhood(2);
                 Assert.True(Ui.Pump(1000, () => messages.Contains(AboutBox.AssemblyProduct)));

@@ -248,6 +248,15 @@ namespace PCController.Tests
             Click(f.vcNodeInfoToolStripButton);
             Assert.Empty(m.FramesToSend);
             Assert.True(Shown("Node 3 did not answer"));
+
+            // On / Off runs without a progress dialog: its failure is shown too, and the next action runs.
+            m.DocumentModel.Controller.Close();
+            Select(m, 5);
+            Click(f.vcSetOffToolStripButton);
+            Assert.True(Shown("The port of the controller is not open."));
+            m.DocumentModel.Controller.Open("COM3");
+            Click(f.vcSetOffToolStripButton);
+            Assert.Equal(0, stick.Node(5).Level);
         }
 
         [Fact]
@@ -257,6 +266,9 @@ namespace PCController.Tests
             NodeForm f = m.NodeForm;
             Select(m, 3);
             Click(f.vcNodeInfoToolStripButton);
+            // A text that is no number sets nothing.
+            f.vcWakeUpIntervalToolStripTextBox.Text = "ten";
+            Click(f.vcSetWakeUpIntervalToolStripButton);
             f.vcWakeUpIntervalToolStripTextBox.Text = "600";
             Click(f.vcSetWakeUpIntervalToolStripButton);
             f.vcNopIDToolStripNumericTextBox.Text = "3";
@@ -268,7 +280,15 @@ namespace PCController.Tests
             m.MainForm.CommandQueueStatusLabel.PerformClick();
             Assert.Equal(new[] { "Non-listening Node: 003", "Action: Request Node Information", "Action: Set Wake Up Interval", "Action: NOP" }, tree);
 
-            ZWaveStick.Current.Wake(3);
+            // The node wakes while an add node waits for a button: its commands run once that action has ended.
+            ZWaveStick.Current.Waiting.Clear();
+            System.Diagnostics.Stopwatch awake = null;
+            AbortWhen(() =>
+            {
+                if (awake == null && ZWaveStick.Current.Wake(3)) awake = System.Diagnostics.Stopwatch.StartNew();
+                return awake.ElapsedMilliseconds > 1000;
+            });
+            Click(f.vcAddNodeToolStripButton);
             Assert.True(Ui.Pump(5000, () => Status(m, "tssCommandQueue") == "CommandQueue: 0 actions queued." && m.FramesToSend[3].Count == 0));
             Assert.Equal(600, ZWaveStick.Current.Node(3).WakeUpInterval);
             Assert.Equal(new byte[] { 0x30, 0x84, 0x85 }, m.DocumentModel.FindDeviceById(3).SupportedCommandClasses);

@@ -62,6 +62,23 @@ namespace PCController.Tests
             Assert.Equal(new byte[] { 5 }, ZWaveStick.Current.Node(3).ReturnRoutes);
             form.vcDeleteToolStripButton.PerformClick();
             Assert.Empty(ZWaveStick.Current.Node(3).ReturnRoutes);
+
+            // A sleeping source's route waits in its queue and, when it wakes, goes to the nodes chosen before.
+            manager = Ui.Start(Network.Replace("Id='4' Generic='21' Specific='01' Listening='true' CommandClasses='31 72 86' Neighbours=''", "Id='4' Generic='21' Specific='01' Listening='false' CommandClasses='31 72 86' Neighbours='1'"));
+            Ui.Connect(manager);
+            form = manager.SetupRouteForm;
+            form.Activate();
+            Ui.Pump(200);
+            sources = (ListView)form.vcSourceListView.Controls[0];
+            destinations = (ListView)form.vcDestinationListView.Controls[0];
+            Select(sources, 4);
+            Select(destinations, 2);
+            form.vcAssignToolStripButton.PerformClick();
+            Select(sources, 3);
+            Select(destinations, 5);
+            ZWaveStick.Current.Wake(4);
+            Assert.True(Ui.Pump(3000, () => ZWaveStick.Current.Node(4).ReturnRoutes.Contains(2)));
+            Assert.Empty(ZWaveStick.Current.Node(3).ReturnRoutes);
         }
 
         /// <summary>The cells of the map, as the canvas holds them.</summary>
@@ -123,6 +140,12 @@ namespace PCController.Tests
             Settings.Default.Reload();
             Assert.Equal(Color.Orange, Settings.Default.GenericTypeSwitchBinary_NodeColor);
             Settings.Default.Reset();
+
+            // A reload that fails half-way (the stick is gone) still ends its update: the map shows the emptied list.
+            manager.DocumentModel.Controller.Close();
+            ZWaveStick.Current = ZWaveStick.Parse(Network.Replace("Name='COM3'", "Name='COM9'").Replace("usb#zw0", "usb#zw9"));
+            form.ReloadTopologyToolStripMenuItem.PerformClick();
+            Assert.True(Ui.Pump(2000, () => Cells(form.TopologyMap).Length == 0));
         }
 
         static DeviceInfo Device(byte id, byte generic)

@@ -156,8 +156,9 @@ namespace Pridevex.PCController.Actions
                         ControllerManager.DocumentModel.Controller.SendZWaveTest(0, 0, 0, 0,
                         Pridevex.ZWave.Enums.TransmitOptions.None, 0, new byte[0]);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        ControllerManager.ExceptionManager.RegisterException(ex);
                     }
                 }
                 else

@@ -404,9 +404,8 @@ namespace Pridevex.PCController.Actions
                         && File.Exists(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text);
             if (inputValid)
             {
-                // The Update button is disabled before parsing. If parsing fails or the id is not
-                // 2 bytes, the button stays disabled until the completion handler enables it
-                // again.
+                // The Update button is disabled before parsing. If the id is not 2 bytes, nothing
+                // is sent and it is enabled again; else the completion handler enables it again.
                 ControllerManager.FirmwareUpdateForm.UpdateButton.Enabled = false;
 
 
@@ -426,6 +425,10 @@ namespace Pridevex.PCController.Actions
                     ControllerManager.DoAction(new ProcedureCaller<IController, IDeviceInfo, byte[], byte, byte, byte, byte, byte, byte>(ControllerHAL.FirmwareMetaDataUpdateAction),
                         new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice, blob, manifId[0], manifId[1], fwId[0], fwId[1], (byte)(crc >> 8), (byte)(crc & 0xff)            },
                         Properties.Resources.MsgFirmwareMetaDataUpdate, true, 0, true);
+                }
+                else
+                {
+                    ControllerManager.FirmwareUpdateForm.UpdateButton.Enabled = true;
                 }
             }
         }
@@ -462,6 +465,10 @@ namespace Pridevex.PCController.Actions
                     ControllerManager.DoAction(new ProcedureCaller<IController, IDeviceInfo, byte[], byte, byte, byte, byte, byte, byte, byte, byte, byte>(ControllerHAL.FirmwareMetaDataUpdateV3Action),
                         new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice, blob, manifId[0], manifId[1], fwId[0], fwId[1], (byte)(crc >> 8), (byte)(crc & 0xff), (byte)selectedFw.FirmwareTarget, (byte)(((int)ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value) >> 8), (byte)((int)ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value) },
                         Properties.Resources.MsgFirmwareMetaDataUpdate, true, 0, true);
+                }
+                else
+                {
+                    ControllerManager.FirmwareUpdateForm.UpdateButton.Enabled = true;
                 }
             }
         }

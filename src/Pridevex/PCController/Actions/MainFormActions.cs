@@ -219,7 +219,8 @@ namespace Pridevex.PCController.Actions {
                             // below 32768 bytes.
                             controller.FirmwareUpdateNvmWrite(inOffset, (short)output[i].Length, output[i]);
                         }
-                        catch (Exception) {
+                        catch (Exception ex) {
+                            ControllerManager.LogManager.LogMessage("Local Firmware Update failed: " + ex.Message);
                             ControllerManager.DocumentModel.Controller.Close();
                             ControllerManager.DocumentModel.Controller.Dispose();
                             ControllerManager.DocumentModel.Controller = null;

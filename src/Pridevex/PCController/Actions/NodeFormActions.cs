@@ -103,9 +103,8 @@ namespace Pridevex.PCController.Actions
                     ControllerManager.DocumentModel.SetDocumentModelStateChanged();
                 }
 
-                // position ends as the matching index, or as Count-1 when there is no match. For
-                // example, with 3 devices and no match it ends at 2, and that last row gets
-                // replaced. With an empty list it stays -1 and nothing is replaced.
+                // position ends as the matching index. With no match it ends at Count-1 (or -1 for
+                // an empty list), so the row there is replaced only when its id is the sender's.
                 foreach (IDeviceInfo dev in ControllerManager.DocumentModel.Devices)
                 {
                     position++;
@@ -114,7 +113,7 @@ namespace Pridevex.PCController.Actions
                         break;
                     }
                 }
-                if (position > -1)
+                if (position > -1 && ControllerManager.DocumentModel.Devices[position].Id == device.Id)
                 {
                     // Selected rows are captured before the list edit, because RemoveAt/Insert on
                     // the bound list resets the grid selection. Selection is then restored by row
@@ -250,7 +249,7 @@ namespace Pridevex.PCController.Actions
         private PrefetchedObject CreatePrefetchedObject(object currentObject)
         {
             IDeviceInfo device = (IDeviceInfo)currentObject;
-            // Can be null when parsing yields nothing. The foreach that follows would then throw.
+            // Empty when parsing yields nothing, so the tree then holds the root alone.
             List<ParamValue> payloadValues = GetNodeInfoPayloadValues(device);
 
             PrefetchedObject po = new PrefetchedObject();
@@ -354,13 +353,13 @@ namespace Pridevex.PCController.Actions
             }
 
             CommandClassValue[] cmdClassValues = null;
-            // Only the first parsed command is used. Returns null when parsing produces no values.
+            // Only the first parsed command is used. Returns an empty list when parsing produces no values.
             ControllerManager.XmlDataManager.ParseApplicationObject(commandClassCommandPayload.ToArray(), ref cmdClassValues);
             if (cmdClassValues != null)
             {
                 return cmdClassValues[0].CommandValue.ParamValues;
             }
-            return null;
+            return new List<ParamValue>();
         }
 
         /// <summary>
@@ -623,14 +622,13 @@ namespace Pridevex.PCController.Actions
             }
         }
         /// <summary>
-        /// int.Parse throws on empty or non-numeric text. Values outside 0 to 279619 are silently
-        /// ignored.
+        /// Empty or non-numeric text, and values outside 0 to 279619, are silently ignored.
         /// </summary>
         public void OnSetWakeUpIntervalClick(object sender, EventArgs e)
         {
-            int wakeUpInterval = int.Parse(ControllerManager.NodeForm.vcWakeUpIntervalToolStripTextBox.Text);
+            int wakeUpInterval;
 
-            if (wakeUpInterval >= 0 && wakeUpInterval < 279620)
+            if (int.TryParse(ControllerManager.NodeForm.vcWakeUpIntervalToolStripTextBox.Text, out wakeUpInterval) && wakeUpInterval >= 0 && wakeUpInterval < 279620)
             {
                 QueueAction operation = (QueueAction)ControllerManager.DoAction(new FunctionCaller<QueueAction, IController, IDeviceInfo, string, int>(NodesHAL.SetWakeUpIntervalAction),
                                                                           new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice, Resources.MsgSetWakeUpInterval, wakeUpInterval }, Resources.MsgSetWakeUpInterval, true, FuncIdSendData, true);

@@ -62,15 +62,17 @@ namespace Pridevex.PCController.Actions {
         #region Private Methods
 
         /// <summary>
-        /// Any failure during the reload is discarded, so a failed reload just leaves whatever the
-        /// collection holds at that point.
+        /// Any failure during the reload is written to the log, and a failed reload leaves whatever
+        /// the collection holds at that point.
         /// </summary>
         public void OnReloadTopologyClick(object sender, EventArgs e) {
             ControllerManager.DoAction(new EventHandler(delegate(object o, EventArgs x) {
                 try {
                     ReloadTopology();
                 }
-                catch { }
+                catch (Exception ex) {
+                    ControllerManager.ExceptionManager.RegisterException(ex);
+                }
             }), null, Pridevex.PCController.Properties.Resources.MsgReLoadingTopology, false, 0, true);
         }
 
@@ -85,17 +87,21 @@ namespace Pridevex.PCController.Actions {
                     ControllerManager.DocumentModel.Controller.Open(ControllerManager.DocumentModel.Controller.SerialPort);
                 }
                 // BeginUpdate/EndUpdate bracket the clear and refill so the map is not redrawn for
-                // every node added; an exception in between skips EndUpdate.
+                // every node added; an exception in between still ends the update.
                 ControllerManager.DocumentModel.TopologyMapItemCollection.BeginUpdate();
-                ControllerManager.DocumentModel.TopologyMapItemCollection.Clear();
-                // The node list is refreshed before iterating, so routing info is read for the
-                // controller's current set of included nodes.
-                ControllerManager.DocumentModel.Controller.GetNodes();
-                foreach (IDeviceInfo device in ControllerManager.DocumentModel.Controller.IncludedNodes) {
-                    byte[] routing = ControllerManager.DocumentModel.Controller.GetRoutingInfo(device.Id, 0, 0);
-                    ControllerManager.DocumentModel.TopologyMapItemCollection.Add(new TopologyMapItem(device, routing, ControllerManager.XmlDataManager));
+                try {
+                    ControllerManager.DocumentModel.TopologyMapItemCollection.Clear();
+                    // The node list is refreshed before iterating, so routing info is read for the
+                    // controller's current set of included nodes.
+                    ControllerManager.DocumentModel.Controller.GetNodes();
+                    foreach (IDeviceInfo device in ControllerManager.DocumentModel.Controller.IncludedNodes) {
+                        byte[] routing = ControllerManager.DocumentModel.Controller.GetRoutingInfo(device.Id, 0, 0);
+                        ControllerManager.DocumentModel.TopologyMapItemCollection.Add(new TopologyMapItem(device, routing, ControllerManager.XmlDataManager));
+                    }
                 }
-                ControllerManager.DocumentModel.TopologyMapItemCollection.EndUpdate(); 
+                finally {
+                    ControllerManager.DocumentModel.TopologyMapItemCollection.EndUpdate(); 
+                }
             }
 
            
@@ -179,7 +185,7 @@ namespace Pridevex.PCController.Actions {
 
         /// <summary>
         /// Saves the edited colours and then rebuilds the topology so the map picks them up; errors
-        /// from the reload are discarded.
+        /// from the reload are written to the log.
         /// </summary>
         public void OnNodeTypeColorsPropertyValueChanged(object sender, PropertyValueChangedEventArgs e) {
             if (sender is PropertyGrid) {
@@ -191,7 +197,9 @@ namespace Pridevex.PCController.Actions {
                         try {
                             ReloadTopology();
                         }
-                        catch { }
+                        catch (Exception ex) {
+                            ControllerManager.ExceptionManager.RegisterException(ex);
+                        }
                     }), null, Pridevex.PCController.Properties.Resources.MsgReLoadingTopology, false, 0, true);
                 }
             }

@@ -102,10 +102,10 @@ namespace Pridevex.PCController.Actions {
                         try {
                             IDeviceInfo deviceSource = ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device;
                             if (deviceSource.IsListening || deviceSource.IsCommandQueueOverrided || ((int)deviceSource.Security & 32) != 0 || ((int)deviceSource.Security & 64) != 0) {
-                                AssignReturnRoute(controller);
+                                AssignReturnRoute(controller, deviceSource.Id, ControllerManager.DocumentModel.RoutesCollection.SelectedDestinationRoute.Device.Id);
                             }
                             else {
-                                QueueAction action = new QueueAction(new AssignReturnRouteDelegate(AssignReturnRoute), new object[] {controller}, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, "Assign Return Route", 0);
+                                QueueAction action = new QueueAction(new AssignReturnRouteDelegate(AssignReturnRoute), new object[] {controller, deviceSource.Id, ControllerManager.DocumentModel.RoutesCollection.SelectedDestinationRoute.Device.Id}, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, "Assign Return Route", 0);
                                 ControllerManager.AddQueueCommand(this.ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device.Id, action);
                                 ControllerManager.LogManager.LogMessage(String.Format("{0} added to command queue for Node {1}.", "Assign Return Route", ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device.Id));
                             }
@@ -123,11 +123,11 @@ namespace Pridevex.PCController.Actions {
                         try {
                             IDeviceInfo deviceSource = ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device;
                             if (deviceSource.IsListening || deviceSource.IsCommandQueueOverrided || ((int)deviceSource.Security & 32) != 0 || ((int)deviceSource.Security & 64) != 0) {
-                                RemoveReturnRoute(controller);
+                                RemoveReturnRoute(controller, deviceSource.Id);
                             }
                             else {
                                 // The queued removal carries the assign-route progress message.
-                                QueueAction action = new QueueAction(new RemoveReturnRouteDelegate(RemoveReturnRoute), new object[] { controller }, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, "Remove Return Route", 0);
+                                QueueAction action = new QueueAction(new RemoveReturnRouteDelegate(RemoveReturnRoute), new object[] { controller, deviceSource.Id }, Pridevex.PCController.Properties.Resources.MsgAssignReturnRoute, false, 0, "Remove Return Route", 0);
                                 ControllerManager.AddQueueCommand(this.ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device.Id, action);
                                 ControllerManager.LogManager.LogMessage(String.Format("{0} added to command queue for Node {1}.", "Remove Return Route", ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device.Id));
                             }
@@ -144,12 +144,12 @@ namespace Pridevex.PCController.Actions {
         /// Errors are registered with the exception manager and not rethrown, so a failed removal
         /// does not reach the caller.
         /// </summary>
-        private void RemoveReturnRoute(IController controller) {
+        private void RemoveReturnRoute(IController controller, byte sourceId) {
             try {
                 if (controller.ConnectionStatus == ConnectionStatuses.Closed) {
                     controller.Open(controller.SerialPort);
                 }
-                controller.DeleteReturnRoute(ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device.Id);
+                controller.DeleteReturnRoute(sourceId);
             } catch(Exception ex) {
                 ControllerManager.ExceptionManager.RegisterException(ex);
             }
@@ -157,22 +157,22 @@ namespace Pridevex.PCController.Actions {
 
         /// <summary>
         /// The old return routes are deleted before assigning, so the node ends up with the new
-        /// destination route only; the selection is read when this runs, which for a queued call
-        /// may be later.
+        /// destination route only; the ids are those selected when the command was given, also
+        /// for a queued call that runs later.
         /// </summary>
-        private void AssignReturnRoute(IController controller) {
-            controller.DeleteReturnRoute(ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device.Id);
+        private void AssignReturnRoute(IController controller, byte sourceId, byte destinationId) {
+            controller.DeleteReturnRoute(sourceId);
             controller.AssignReturnRoute(
-                ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device.Id,
-                ControllerManager.DocumentModel.RoutesCollection.SelectedDestinationRoute.Device.Id);
+                sourceId,
+                destinationId);
         }
         #endregion
 
         #region Delegates
 
         private delegate void OnDocumentModelStateChangedDelegate();
-        private delegate void AssignReturnRouteDelegate(IController controller);
-        private delegate void RemoveReturnRouteDelegate(IController controller);
+        private delegate void AssignReturnRouteDelegate(IController controller, byte sourceId, byte destinationId);
+        private delegate void RemoveReturnRouteDelegate(IController controller, byte sourceId);
         #endregion
     }
 }

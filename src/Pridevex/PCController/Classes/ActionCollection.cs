@@ -128,8 +128,9 @@ namespace Pridevex.PCController.Classes
       {
         if (value == null)
         {
-          MainFormActions = new MainFormActions(ControllerManager);
+          value = new MainFormActions(ControllerManager);
         }
+        mMainFormActions = value;
       }
     }
 

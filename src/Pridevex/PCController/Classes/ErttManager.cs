@@ -106,6 +106,9 @@ namespace Pridevex.PCController.Classes
       if (!IsRunning)
       {
         isCancelled = false;
+        // Set here as well as in DoWork, so a second Start or a Stop that comes before the
+        // worker runs sees the test as running.
+        IsRunning = true;
         workerThread = new Thread(DoWork);
         workerThread.IsBackground = true;
         workerThread.Start();

@@ -293,8 +293,14 @@ namespace Pridevex.PCController.Controllers
                             QueueAction quene;
                             if ((quene = isEmptyQueue.Dequeue()) != null && quene.ActionHandler != null)
                             {
-                                // The progress dialog belongs to the UI thread, so the command runs there.
-                                this.MainForm.Invoke(new Action(() => this.DoAction(quene)));
+                                // The progress dialog belongs to the UI thread, so the command runs there,
+                                // once no other action holds it: DoAction refuses while one runs.
+                                bool started = false;
+                                while (!started)
+                                {
+                                    this.MainForm.Invoke(new Action(() => { if (!this.isBusy) { started = true; this.DoAction(quene); } }));
+                                    if (!started) Thread.Sleep(10);
+                                }
                                 // The pause after each command gives the node time to answer
                                 // before the next frame for any node goes out. For example, 3
                                 // awake nodes with one command each and a 500 ms timeout hold the
@@ -707,12 +713,14 @@ namespace Pridevex.PCController.Controllers
             _parenesMainForm = parenesMainForm;
             _parenesForm = ParentsForm;
 
-            // When hosted, an existing main form is reused. Initialize still runs on every call,
-            // creating a new ZWaveManager, queue thread and poll timer each time.
+            // When hosted, an existing main form is reused, and with it what Initialize made for
+            // it: ZWaveManager, queue thread and poll timer are made on the first call only.
             if (this.MainForm == null)
+            {
                 this.MainForm = new MainForm(this);
 
-            this.Initialize(ApplicationMode.Gui);
+                this.Initialize(ApplicationMode.Gui);
+            }
 
             // A form that is already visible does not raise Load again, so the load action is
             // invoked directly.
@@ -810,7 +818,7 @@ namespace Pridevex.PCController.Controllers
 
             // Without a visible progress bar, the form is moved off-screen and hidden. The
             // delegate then runs through a separate Progress object on the calling thread, not
-            // through ShowDialog.
+            // through ShowDialog, and progressForm takes its outcome.
             if (!IsShowProgrssbar)
             {
                 this.progressForm.Left = -10000;
@@ -826,7 +834,8 @@ namespace Pridevex.PCController.Controllers
                 progress.CanCancel = canCancel;
                 progress.CommandType = commandType;
                 progress.Go();
-
+                this.progressForm.Result = progress.Result;
+                this.progressForm.ProgressException = progress.ProgressException;
             }
             else
             {
@@ -838,9 +847,8 @@ namespace Pridevex.PCController.Controllers
                 this.progressForm.ShowDialog(_parenesMainForm);
             }
 
-            // The result and exception are read from progressForm even in the hidden-path case,
-            // where the work ran in Progress. They therefore reflect whatever progressForm last
-            // held.
+            // The result and exception are read from progressForm, which in the hidden-path case
+            // has just been given those of the Progress run.
             if (this.progressForm.ProgressException != null)
             {
                 if (this.progressForm.ProgressException is RequestTimeoutException)
@@ -894,8 +902,8 @@ namespace Pridevex.PCController.Controllers
         private void ProgressFormOnCancel(object sender, EventArgs e)
         {
             // Cancel marks the action as canceled and asks the node actions to abort by command
-            // type. This happens only when a controller is present. isBusy is cleared either way,
-            // so a new action may start before the canceled one returns.
+            // type. This happens only when a controller is present. isBusy stays set until the
+            // canceled action returns, so no new action starts before.
             ProgressForm progressForm = (ProgressForm)sender;
             if (this.DocumentModel.Controller != null)
             {
@@ -911,7 +919,6 @@ namespace Pridevex.PCController.Controllers
                     throw ex;
                 }
             }
-            isBusy = false;
         }
 
         /// <summary>
@@ -1114,23 +1121,26 @@ namespace Pridevex.PCController.Controllers
         /// </remarks>
         public void AddQueueCommand(byte nodeId, QueueAction action)
         {
-            // Appends to the node's FIFO and creates the queue on first use. FramesToSend is not
-            // locked here, although the worker thread reads and dequeues it under
-            // awakeNodesListLocker.
+            // Appends to the node's FIFO and creates the queue on first use, under
+            // awakeNodesListLocker, the lock that the worker thread holds while it reads and
+            // dequeues FramesToSend.
             Queue<QueueAction> queue = null;
-            if (this.FramesToSend.ContainsKey(nodeId))
+            lock (this.awakeNodesListLocker)
             {
-                
-                queue = this.FramesToSend[nodeId];
-            }
-            else
-            {
-                queue = new Queue<QueueAction>();
-                
-            }
+                if (this.FramesToSend.ContainsKey(nodeId))
+                {
 
-            queue.Enqueue(action);
-            this.FramesToSend[nodeId] = queue;
+                    queue = this.FramesToSend[nodeId];
+                }
+                else
+                {
+                    queue = new Queue<QueueAction>();
+
+                }
+
+                queue.Enqueue(action);
+                this.FramesToSend[nodeId] = queue;
+            }
             // The label shows only this node's queue length, not the total across all nodes.
             this.MainForm.LabelCommandQueue = queue.Count.ToString();
         }

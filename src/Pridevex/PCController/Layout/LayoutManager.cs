@@ -14,10 +14,13 @@ namespace Pridevex.PCController.Layout
         /// <summary>
         /// Loads the saved UserLayout, else DefaultLayout, into the main form's dock panel. Both are
         /// DockPanel XML declared as utf-16, so they are read as UTF-16 bytes. The callback creates
-        /// each view named in the layout.
+        /// each view named in the layout. A form loaded again (a host starting the module again)
+        /// keeps the views it has docked.
         /// </summary>
         public static void OnLoad(ControllerManager controllerManager, DeserializeDockContent deserializeDockContent)
         {
+            if (controllerManager.MainForm.DockPanelMain.Contents.Count > 0)
+                return;
             string layout = string.IsNullOrWhiteSpace(Settings.Default.UserLayout) ? Settings.Default.DefaultLayout : Settings.Default.UserLayout;
             // Mono writes these XML texts back to user.config as blanks; then the declared default layout is used.
             if (string.IsNullOrWhiteSpace(layout))

@@ -1119,7 +1119,7 @@ namespace Pridevex.PCController.UI
             if (this._controllerManager.DocumentModel.Controller == null)
                 return null;
 
-            BraraNix.ZWave.DeviceDB.AddDeviceForm AddDevice = new AddDeviceForm(LivingDevices);
+            BraraNix.ZWave.DeviceDB.AddDeviceForm AddDevice = new AddDeviceForm(_LivingDevices);
             AddDevice.TopMost = true;
             IDeviceInfo device = null;
             if (AddDevice.ShowDialog(ParentsForm) == DialogResult.OK)
@@ -2134,8 +2134,9 @@ namespace Pridevex.PCController.UI
                                     this._controllerManager.DocumentModel.SetDocumentModelStateChanged();
                                     return;
                                 }
-                                catch (Exception)
+                                catch (Exception ex)
                                 {
+                                    this._controllerManager.ExceptionManager.RegisterException(ex);
                                 }
                             }
                             else if (LocalController != null)

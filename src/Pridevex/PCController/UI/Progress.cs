@@ -4,6 +4,7 @@ namespace Pridevex.PCController.UI
 {
     /// <summary>
     /// The no-dialog twin of ProgressForm: Go runs ProgressDelegate at once on the calling thread.
+    /// Read Result and ProgressException after it.
     /// </summary>
     public class Progress
     {
@@ -11,12 +12,24 @@ namespace Pridevex.PCController.UI
         public object[] ProgressDelegateParameters { get; set; }
         public bool CanCancel { get; set; }
         public byte CommandType { get; set; }
+        public object Result { get; set; }
+        public Exception ProgressException { get; set; }
 
         public void Go()
         {
-            // As in ProgressForm, a delegate given no parameters gets two null arguments.
+            // As in ProgressForm, a delegate given no parameters gets two null arguments, and a
+            // failure is kept (the inner one of DynamicInvoke's wrapper) instead of thrown.
             if (ProgressDelegate != null)
-                ProgressDelegate.DynamicInvoke(ProgressDelegateParameters ?? new object[2]);
+            {
+                try
+                {
+                    Result = ProgressDelegate.DynamicInvoke(ProgressDelegateParameters ?? new object[2]);
+                }
+                catch (Exception ex)
+                {
+                    ProgressException = ex.InnerException ?? ex;
+                }
+            }
         }
     }
 }
