@@ -26,7 +26,7 @@ namespace PCController.Tests
         }
 
         [Fact]
-        public void SaveWritesOnlyASingleDeviceAndLoadReadsItBack()
+        public void SaveWritesTheLoadedCatalogueAndLoadReadsItBack()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -34,8 +34,11 @@ namespace PCController.Tests
             File.Copy(Shipped, db);
             LivingDevice catalogue = new LivingDevice(db);
             string saved = Path.Combine(dir, "saved.xml");
+            catalogue.LivingDevices.LivingZDevice[1].Parameter._ParameterDetail[4].value = 45;
             catalogue.SaveToXML(saved);
-            Assert.False(File.Exists(saved));
+            ZDevice[] loaded = new LivingDevice(saved).LivingDevices.LivingZDevice;
+            Assert.Equal(catalogue.LivingDevices.LivingZDevice.Select(d => d.SN), loaded.Select(d => d.SN));
+            Assert.Equal(45, loaded[1].Parameter._ParameterDetail[4].value);
 
             ZDevice device = catalogue.LivingDevices.LivingZDevice[1];
             XMLHandle.SerializeToXml(saved, device);

@@ -265,6 +265,16 @@ namespace PCController.Tests
                 Assert.Equal("N", form.SelZDeviceItem.Name);
                 form.Dispose();
             }
+            // Opened again and confirmed untouched, the sliders show the stored values and OK keeps them.
+            foreach (var c in cases.Take(4))
+            {
+                DeviceSettingForm form = new DeviceSettingForm(catalogue, c.Item1);
+                form.Show();
+                Assert.Equal(c.Item5, c.Item2.Select(n => C<TrackBar>(form, n).Value));
+                C<Button>(form, "button2").PerformClick();
+                Assert.Equal(c.Item5, c.Item4.Select(i => c.Item1.Parameter._ParameterDetail[i].value));
+                form.Dispose();
+            }
         }
     }
 }

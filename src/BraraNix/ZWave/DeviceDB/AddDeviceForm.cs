@@ -64,6 +64,7 @@ namespace BraraNix.ZWave.DeviceDB
                         //用源图象中坐标为RcWidth/*i/Width，RcHeight/*j/Height）的颜色值生成缩略图
                         outBmp.SetPixel(i, j, pixel);//设置缩略图中坐标（i,j）处的颜色值
                     }
+                bmp.Dispose();
                 return outBmp;
             }
             catch
@@ -91,6 +92,7 @@ namespace BraraNix.ZWave.DeviceDB
             }
             finally
             {
+                if (SourceBitmap != null) SourceBitmap.Dispose();
                 SourceBitmap = null;
                 destBitmap = null;
             }
@@ -222,6 +224,7 @@ namespace BraraNix.ZWave.DeviceDB
                 {
                     this.Visible = true;
                 }
+                ds.Dispose();
             }
         }
 

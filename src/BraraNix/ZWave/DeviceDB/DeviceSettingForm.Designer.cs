@@ -10,6 +10,7 @@ namespace BraraNix.ZWave.DeviceDB
             {
                 components.Dispose();
             }
+            if (disposing && pictureBox1.Image != null) pictureBox1.Image.Dispose();
             base.Dispose(disposing);
         }
 

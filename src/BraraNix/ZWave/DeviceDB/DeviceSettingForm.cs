@@ -160,17 +160,17 @@ namespace BraraNix.ZWave.DeviceDB
                 lblRetriggerInterval.Visible = true;
                 trTrigger.Visible = true;
                 lblsec.Visible = true;
-                // Minimum and Maximum are set before the value 30, so the assignment falls inside
-                // 5–3600.
+                // Minimum and Maximum are set before the stored values, which button2_Click writes
+                // back to slots 4 and 6; a stored value outside 5–3600 would throw here.
                 trTrigger.Minimum = 5;
                 trTrigger.Maximum = 3600;
-                trTrigger.Value = 30;
+                trTrigger.Value = SelZDeviceItem.Parameter._ParameterDetail[4].value;
                 lblOn2Off.Visible = true;
                 trOn2Off.Visible = true;
                 lblOn2OffSec.Visible = true;
                 trOn2Off.Minimum = 5;
                 trOn2Off.Maximum = 3600;
-                trOn2Off.Value = 30;
+                trOn2Off.Value = SelZDeviceItem.Parameter._ParameterDetail[6].value;
             }
             else if (SelZDeviceItem.SN == "ZE-ZS5101")
             {
@@ -254,9 +254,9 @@ namespace BraraNix.ZWave.DeviceDB
                 lblPowerMonitor.Visible = true;
                 lblPowerMonitorUnit.Visible = true;
                 trPowerMonitor.Visible = true;
-                // 3600 is within the 1–60000 range set in the designer, so it can be assigned
-                // without changing the bounds first.
-                trPowerMonitor.Value = 3600;
+                // The stored slot 8, which button2_Click writes back, must be within the 1–60000
+                // range set in the designer, since the bounds are not changed first.
+                trPowerMonitor.Value = SelZDeviceItem.Parameter._ParameterDetail[8].value;
                 lblPowerMonitorUnit.Font = new Font("Arial", 9);
             }
             else if (SelZDeviceItem.SN == "ZL-7435")
@@ -404,7 +404,7 @@ namespace BraraNix.ZWave.DeviceDB
         private void trPowerMonitor_ValueChanged(object sender, EventArgs e)
         {
             // Splits a second count into h:m:s for display; the slider's upper bound of 60000
-            // gives 16:40:00, and the default 3600 shows 01:00:00.
+            // gives 16:40:00, and 3600 shows 01:00:00.
             int nSecond = trPowerMonitor.Value % 60;
             int nMinute = (trPowerMonitor.Value / 60) % 60;
             int nHour = trPowerMonitor.Value / (3600);

@@ -18,7 +18,7 @@ namespace BraraNix.ZWave.DeviceDB
        
         public void SaveToXML(string Path)
         {
-            DeviceDB d = new DeviceDB();
+            DeviceDB d = this.LivingDevices;
             XMLHandle.SerializeToXml(Path, d);
         }
         public void LoadFromXML(string Path)
@@ -137,15 +137,15 @@ namespace BraraNix.ZWave.DeviceDB
             try
             {
                 
-                // Only an exact ZDevice instance is written. For any other type the call returns
-                // without creating the file.
-                if (Object.GetType() == new ZDevice().GetType())
+                // Only an exact ZDevice or DeviceDB instance is written. For any other type the call
+                // returns without creating the file.
+                if (Object.GetType() == new ZDevice().GetType() || Object.GetType() == typeof(DeviceDB))
                 {
                     ZDevice device = Object as ZDevice;
-                    if (device.Parameter._ParameterDetail[0] == null)
+                    if (device != null && device.Parameter._ParameterDetail[0] == null)
                     {
                     }
-                    serializer = new XmlSerializer(device.GetType());
+                    serializer = new XmlSerializer(Object.GetType());
                     // Create truncates an existing file. FileShare.Read lets readers open it only
                     // if they allow this write handle.
                     s = new FileStream(FileName, FileMode.Create, FileAccess.Write, FileShare.Read);
