@@ -168,6 +168,11 @@ namespace PCController.Tests
             byte[] ids = { 1, 11, 16, 17 };
             string[] rows = ids.Select(r => string.Concat(ids.Select(c => Cell(map, r, c).BackColor.Name[0]))).ToArray();
             Assert.Equal(new[] { "WBRB", "BWBR", "WWWW", "RRRW" }, rows);
+
+            // Items added to the map's own collection, with no DataSource assigned, fill it too.
+            TopologyMapControl own = new TopologyMapControl();
+            own.DataSource.Add(new TopologyMapItem(Device(1, 0x02), null, xml));
+            Assert.Single(Cells(own));
         }
 
         [Fact]

@@ -124,6 +124,7 @@ namespace Pridevex.PCController.Controls.Drawing
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
             SetStyle(ControlStyles.UserPaint, true);
             SetStyle(ControlStyles.ResizeRedraw, true);
+            mDataSource.CollectionChanged += mDataSource_CollectionChanged;
         }
         private Color mBackColor = Color.White;
         /// <summary>
@@ -151,6 +152,8 @@ namespace Pridevex.PCController.Controls.Drawing
             // Removing before adding keeps a single handler when the same collection is set twice.
             set 
             { 
+                if (mDataSource != null)
+                    mDataSource.CollectionChanged -= mDataSource_CollectionChanged;
                 mDataSource = value;
                 if (mDataSource != null)
                 {
@@ -349,7 +352,8 @@ namespace Pridevex.PCController.Controls.Drawing
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(BackColor), e.ClipRectangle);
+            using (SolidBrush brush = new SolidBrush(BackColor))
+                e.Graphics.FillRectangle(brush, e.ClipRectangle);
         }
         /// <summary>
         /// Cells are painted last so that an enlarged cell and its tooltip cover the header nodes.

@@ -68,7 +68,8 @@ namespace Pridevex.PCController.Controls.Drawing
                         TopologyMapCanvas.ELEMENT_WIDTH,
                         TopologyMapCanvas.ELEMENT_HEIGHT);
 
-                    graphics.FillRectangle(new SolidBrush(BackColor), Bounds);
+                    using (SolidBrush brush = new SolidBrush(BackColor))
+                        graphics.FillRectangle(brush, Bounds);
                     graphics.DrawRectangle(DefaultPen, Bounds);
                 }
             }
@@ -94,8 +95,9 @@ namespace Pridevex.PCController.Controls.Drawing
                 Location.Y - 6,
                 TopologyMapCanvas.ELEMENT_WIDTH + 12,
                 TopologyMapCanvas.ELEMENT_HEIGHT + 12);            
-            graphics.FillRectangle(new SolidBrush(Color.White), rectangle);
-            graphics.FillRectangle(new SolidBrush(BackColor), rectangleBack);
+            graphics.FillRectangle(Brushes.White, rectangle);
+            using (SolidBrush brush = new SolidBrush(BackColor))
+                graphics.FillRectangle(brush, rectangleBack);
             graphics.DrawRectangle(DefaultPen, rectangleBack);
 
             // Without both items only the enlarged cell is drawn. The tooltip names the column
@@ -124,7 +126,7 @@ namespace Pridevex.PCController.Controls.Drawing
                 
                 RectangleF labelRectangle = new RectangleF(x, y, labelSize.Width, labelSize.Height);                 
 
-                graphics.FillRectangle(new SolidBrush(SystemColors.Info), labelRectangle);
+                graphics.FillRectangle(SystemBrushes.Info, labelRectangle);
                 graphics.DrawString(labelString, this.DefaultFont, this.DefaultPen.Brush, labelRectangle);
                 graphics.DrawRectangle(this.DefaultPen, labelRectangle.X, labelRectangle.Y, labelRectangle.Width, labelRectangle.Height);
             }

@@ -68,12 +68,15 @@ namespace Pridevex.PCController.Controls.Drawing
                 // The shadow is the same outline moved 4 px right and down. It is filled first so
                 // the node covers all of it except the offset edge.
                 GraphicsPath shadowPath = GetPath(4);
-                graphics.FillPath(new SolidBrush(Color.LightGray), shadowPath);
+                graphics.FillPath(Brushes.LightGray, shadowPath);
                 // An angle of 90 runs the gradient from white at the top to BackColor at the
                 // bottom.
                 LinearGradientBrush lgb = new LinearGradientBrush(Bounds, Color.White, BackColor, 90);
                 graphics.FillPath(lgb, path);
                 graphics.DrawPath(this.DefaultPen, path);
+                lgb.Dispose();
+                shadowPath.Dispose();
+                path.Dispose();
                 if (!string.IsNullOrEmpty(Label))
                 {
                     DrawLabel(graphics);
@@ -87,6 +90,7 @@ namespace Pridevex.PCController.Controls.Drawing
             format.Alignment = StringAlignment.Center;
             // The label is centred horizontally only; the text starts at the top of the node.
             graphics.DrawString(Label, DefaultFont, DefaultPen.Brush, Bounds, format);
+            format.Dispose();
         }
         private GraphicsPath GetPath(int shift)
         {
@@ -105,6 +109,7 @@ namespace Pridevex.PCController.Controls.Drawing
                 Matrix m = new Matrix();
                 m.Translate(shift, shift);
                 path.Transform(m);
+                m.Dispose();
             }
             return path;
         }
