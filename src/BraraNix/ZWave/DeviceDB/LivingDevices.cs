@@ -18,8 +18,7 @@ namespace BraraNix.ZWave.DeviceDB
        
         public void SaveToXML(string Path)
         {
-            DeviceDB d = this.LivingDevices;
-            XMLHandle.SerializeToXml(Path, d);
+            XMLHandle.SerializeToXml(Path, this.LivingDevices);
         }
         public void LoadFromXML(string Path)
         {
@@ -139,7 +138,7 @@ namespace BraraNix.ZWave.DeviceDB
                 
                 // Only an exact ZDevice or DeviceDB instance is written. For any other type the call
                 // returns without creating the file.
-                if (Object.GetType() == new ZDevice().GetType() || Object.GetType() == typeof(DeviceDB))
+                if (Object.GetType() == typeof(ZDevice) || Object.GetType() == typeof(DeviceDB))
                 {
                     ZDevice device = Object as ZDevice;
                     if (device != null && device.Parameter._ParameterDetail[0] == null)
