@@ -106,9 +106,9 @@ namespace BraraNix.ZWave.DeviceDB
 
 
 
-        public AddDeviceForm(LivingDevice _LivingDevice1)
+        public AddDeviceForm(LivingDevice livingDevice)
         {
-            _LivingDevice = _LivingDevice1;
+            _LivingDevice = livingDevice;
             InitializeComponent();
             // Replaces the designer's 32x32 16-bit setting before any image is added, so every
             // picture is scaled to 64x64 at full colour depth.

@@ -11,7 +11,7 @@ namespace BraraNix.ZWave.DeviceDB
     public partial class DeviceSettingForm : Form
     {
         public int fmMove_X = 0, fmMove_Y = 0;
-        public DeviceSettingForm(LivingDevice _LivingDevice1, ZDevice ZDevice1)
+        public DeviceSettingForm(LivingDevice livingDevice, ZDevice device)
         {
             InitializeComponent();
             // Every optional row starts hidden and only the rows for the matched model are shown
@@ -44,7 +44,7 @@ namespace BraraNix.ZWave.DeviceDB
             trPowerMonitor.LargeChange = 10;
             trPowerMonitor.TickFrequency = 60;
             lblPowerMonitor.Visible = false;
-            _LivingDevice = _LivingDevice1; SelZDeviceItem = ZDevice1;
+            _LivingDevice = livingDevice; SelZDeviceItem = device;
             // The image is loaded only when the file exists beside the executable, otherwise the
             // picture box keeps its gray background.
             if (System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\" + SelZDeviceItem.ImagePath)) pictureBox1.Image = System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\" + SelZDeviceItem.ImagePath);
