@@ -53,7 +53,7 @@ namespace Pridevex.PCController.Actions
             IController controller = ControllerManager.DocumentModel.Controller;
             if (controller == null)
                 return;
-            ControllerManager.DoAction(new Action(controller.SetDefault), new object[0], Resources.MsgResetController, false, (byte)0, true);
+            ControllerManager.DoAction(new Action(controller.SetDefault), new object[0], Resources.MsgResetController, false, 0, true);
             ControllerManager.DocumentModel.SetUpController(controller);
             ControllerManager.Actions.CommonActions.SetUpController();
         }

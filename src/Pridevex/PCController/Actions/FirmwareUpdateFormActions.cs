@@ -134,7 +134,7 @@ namespace Pridevex.PCController.Actions
                         // to a NumericUpDown throws, so in that case the previous value is kept.
                         if ((maxSize <= ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Maximum) && (maxSize >= ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Minimum))
                         {
-                            ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value = (decimal)((e.MaxFragmentSize[0] << 8) + (e.MaxFragmentSize[1]));
+                            ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value = (e.MaxFragmentSize[0] << 8) + (e.MaxFragmentSize[1]);
                         }
                     }
 
@@ -354,7 +354,7 @@ namespace Pridevex.PCController.Actions
                     // in UpdateV2 and UpdateV3 for the same file.
                     SortedList<short, List<byte>> intelHex = HexFileHelper.ReadIntelHexFile(path, 0xFF);
                     byte[] blob = HexFileHelper.GetBytes(intelHex, 0xFF);
-                    ushort crc = (ushort)ControllerHAL.CalcCrc16((new List<byte>(blob)));
+                    ushort crc = ControllerHAL.CalcCrc16(new List<byte>(blob));
 
                     ControllerManager.FirmwareUpdateForm.ChecksumUpdateTextBox.Text = Tools.ToHexString(crc);
                                                  
@@ -416,7 +416,7 @@ namespace Pridevex.PCController.Actions
                 {
                     SortedList<short, List<byte>> intelHex = HexFileHelper.ReadIntelHexFile(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text, 0xFF);
                     byte[] blob = HexFileHelper.GetBytes(intelHex, 0xFF);
-                    ushort crc = (ushort)ControllerHAL.CalcCrc16((new List<byte>(blob)));
+                    ushort crc = ControllerHAL.CalcCrc16(new List<byte>(blob));
 
                     ControllerManager.FirmwareUpdateForm.ChecksumUpdateTextBox.Text = Tools.ToHexString(crc);
 
@@ -457,7 +457,7 @@ namespace Pridevex.PCController.Actions
                 {
                     SortedList<short, List<byte>> intelHex = HexFileHelper.ReadIntelHexFile(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text, 0xFF);
                     byte[] blob = HexFileHelper.GetBytes(intelHex, 0xFF);
-                    ushort crc = (ushort)ControllerHAL.CalcCrc16((new List<byte>(blob)));
+                    ushort crc = ControllerHAL.CalcCrc16(new List<byte>(blob));
                     ControllerManager.FirmwareUpdateForm.ChecksumUpdateTextBox.Text = Tools.ToHexString(crc);
 
                     // The fragment size from the spinner is split into two bytes, high byte first.

@@ -108,7 +108,7 @@ namespace Pridevex.PCController.Actions
                 foreach (IDeviceInfo dev in ControllerManager.DocumentModel.Devices)
                 {
                     position++;
-                    if (dev.Id == ((IDeviceInfo)sender).Id)
+                    if (dev.Id == device.Id)
                     {
                         break;
                     }
@@ -454,7 +454,7 @@ namespace Pridevex.PCController.Actions
                             ControllerManager.ShowMessage("Cannot perform 'Request Neighbor Update' to the selected node. Please select another Node in the Node list.", true);
                         }
                     }
-                }), null, "Requesting Neighbor Update...", false, (byte)0, true);
+                }), null, "Requesting Neighbor Update...", false, 0, true);
         }
 
         public void OnAddNodeClick(object sender, EventArgs e)
@@ -587,7 +587,7 @@ namespace Pridevex.PCController.Actions
             if (ControllerManager.DocumentModel.DevicesCurrencyManager.Position > -1)
             {
                 byte id = ((IDeviceInfo)ControllerManager.DocumentModel.DevicesCurrencyManager.Current).Id;
-                IDeviceInfo failedNode = (IDeviceInfo)ControllerManager.DoAction(new FunctionCaller<IDeviceInfo, IController, byte>(NodesHAL.ReplaceFailedNodeAction), new object[] { ControllerManager.DocumentModel.Controller, id }, Resources.MsgReplaceFailedNode, true, (byte)0, true);
+                IDeviceInfo failedNode = (IDeviceInfo)ControllerManager.DoAction(new FunctionCaller<IDeviceInfo, IController, byte>(NodesHAL.ReplaceFailedNodeAction), new object[] { ControllerManager.DocumentModel.Controller, id }, Resources.MsgReplaceFailedNode, true, 0, true);
                 if (failedNode != null)
                 {
                     ControllerManager.NodeForm.nodeGridViewControl.UnMarkFailedNode(failedNode.Id);
@@ -601,7 +601,7 @@ namespace Pridevex.PCController.Actions
             if (ControllerManager.DocumentModel.DevicesCurrencyManager.Position > -1)
             {
                 byte id = ((IDeviceInfo)ControllerManager.DocumentModel.DevicesCurrencyManager.Current).Id;
-                bool isFailed = (bool)ControllerManager.DoAction(new FunctionCaller<bool, IController, byte>(NodesHAL.IsFailedNodeAction), new object[] { ControllerManager.DocumentModel.Controller, id }, Resources.MsgIsFailedNode, true, (byte)0, true);
+                bool isFailed = (bool)ControllerManager.DoAction(new FunctionCaller<bool, IController, byte>(NodesHAL.IsFailedNodeAction), new object[] { ControllerManager.DocumentModel.Controller, id }, Resources.MsgIsFailedNode, true, 0, true);
                 if (isFailed)
                 {
                     ControllerManager.NodeForm.nodeGridViewControl.MarkFailedNode(id);
@@ -649,7 +649,7 @@ namespace Pridevex.PCController.Actions
             // button both starts and finishes the test.
             ControllerManager.DoAction(
                 new ProcedureCaller<IController, IList<IDeviceInfo>, bool, int>(NodesHAL.BasicGetAction),
-                new object[] { ControllerManager.DocumentModel.Controller, items, ControllerManager.NodeForm.vcBasicToggleToolStripButton.Checked, Settings.Default.DelayToggleBasicGet }, ControllerManager.CustomLoader.Instance.BasicGetToggleTestTask.IsOpen ? "Finalizing toggle test" : "Starting toggle test", true, (byte)0, true);
+                new object[] { ControllerManager.DocumentModel.Controller, items, ControllerManager.NodeForm.vcBasicToggleToolStripButton.Checked, Settings.Default.DelayToggleBasicGet }, ControllerManager.CustomLoader.Instance.BasicGetToggleTestTask.IsOpen ? "Finalizing toggle test" : "Starting toggle test", true, 0, true);
         }
 
         public void OnSetSucToolStripMenuItemClick(object sender, EventArgs e)
