@@ -79,55 +79,55 @@ namespace Pridevex.PCController.Actions
                     && ControllerManager.DocumentModel.Controller != null
                     && ControllerManager.DocumentModel.Controller.ConnectionStatus == Pridevex.ZWave.Enums.ConnectionStatuses.Opened)
                 {
-                    List<IDeviceInfo> di = ControllerManager.Actions.CommonActions.GetSelectedDevices(true);
+                    List<IDeviceInfo> devices = ControllerManager.Actions.CommonActions.GetSelectedDevices(true);
                     // With no device selected, the test runs against every node included in the
                     // network.
-                    if (di.Count == 0)
+                    if (devices.Count == 0)
                     {
-                        di = ControllerManager.DocumentModel.Controller.IncludedNodes;
+                        devices = ControllerManager.DocumentModel.Controller.IncludedNodes;
                     }
-                    byte[] nl= new byte[di.Count];
-                    for(int x = 0; x < nl.Length; x++)
+                    byte[] nodeIds= new byte[devices.Count];
+                    for(int x = 0; x < nodeIds.Length; x++)
                     {
-                        nl[x] = di[x].Id;
+                        nodeIds[x] = devices[x].Id;
                         // The first cell shows the id padded to three digits, for example node 5
                         // as "005"; the state and error columns start at 0 until the first poll.
                         ControllerManager.ErttForm.ReportDataGridView.Rows.Add(new object[]{
-                            nl[x].ToString("000"),
-                            di[x].Type,
+                            nodeIds[x].ToString("000"),
+                            devices[x].Type,
                             0,
                             0
                         });
                         // The node id is kept in the row tag so the poll timer can look up each
                         // row's results without parsing the formatted first cell.
-                        ControllerManager.ErttForm.ReportDataGridView.Rows[ControllerManager.ErttForm.ReportDataGridView.Rows.Count-1].Tag = nl[x];
+                        ControllerManager.ErttForm.ReportDataGridView.Rows[ControllerManager.ErttForm.ReportDataGridView.Rows.Count-1].Tag = nodeIds[x];
                     }
                                
                     // The chosen radio button maps to a mode code, 0, 1 or 2, rather than to a
                     // Basic Set value; with none checked it stays 0.
-                    int level = 0;                
+                    int mode = 0;                
 
                     if (ControllerManager.ErttForm.BasicSetVal0RadioButton.Checked)
-                        level = 0x00;
+                        mode = 0x00;
                     else if (ControllerManager.ErttForm.BasicSetVal255RadioButton.Checked)
-                        level = 0x01;
+                        mode = 0x01;
                     else if (ControllerManager.ErttForm.BasicSetVal0255RadioButton.Checked)
-                        level = 0x02;
+                        mode = 0x02;
                     
-                    Pridevex.ZWave.Enums.TransmitOptions opt = Pridevex.ZWave.Enums.TransmitOptions.Ack;
+                    Pridevex.ZWave.Enums.TransmitOptions txOptions = Pridevex.ZWave.Enums.TransmitOptions.Ack;
                     // Auto routing and no retransmission are mutually exclusive; acknowledgement
                     // is always requested.
                     if(ControllerManager.ErttForm.RetransmissionCheckBox.Checked)
-                        opt |= Pridevex.ZWave.Enums.TransmitOptions.AutoRoute;
+                        txOptions |= Pridevex.ZWave.Enums.TransmitOptions.AutoRoute;
                     else
-                        opt |= Pridevex.ZWave.Enums.TransmitOptions.NoRetransmission;
+                        txOptions |= Pridevex.ZWave.Enums.TransmitOptions.NoRetransmission;
                     if(ControllerManager.ErttForm.LowPowerCheckBox.Checked)
-                        opt |= Pridevex.ZWave.Enums.TransmitOptions.LowPower;
+                        txOptions |= Pridevex.ZWave.Enums.TransmitOptions.LowPower;
                     
-                    int iter = (int)ControllerManager.ErttForm.TestIterationsNumericUpDown.Value;
+                    int iterations = (int)ControllerManager.ErttForm.TestIterationsNumericUpDown.Value;
                     // Running forever is expressed as the largest iteration count an int can hold.
                     if (ControllerManager.ErttForm.RunForewerCheckBox.Checked)
-                        iter = int.MaxValue;
+                        iterations = int.MaxValue;
 
                     // The event is detached before it is attached so that pressing Start again
                     // never leaves two handlers on the controller, which would count every test
@@ -139,7 +139,7 @@ namespace Pridevex.PCController.Actions
                     }
                     // The combo box index is zero-based while the command number passed on starts
                     // at 1, so the default selection of index 2 is sent as command 3.
-                    ErttManager.Start(ControllerManager.DocumentModel.Controller, nl, level, opt, iter,ControllerManager.ErttForm.StopOnErrorCheckBox.Checked,ControllerManager.ErttForm.TxControlledByModuleCheckBox.Checked,
+                    ErttManager.Start(ControllerManager.DocumentModel.Controller, nodeIds, mode, txOptions, iterations,ControllerManager.ErttForm.StopOnErrorCheckBox.Checked,ControllerManager.ErttForm.TxControlledByModuleCheckBox.Checked,
                         (byte)(ControllerManager.ErttForm.CbTestCmd.SelectedIndex+1),(int)ControllerManager.ErttForm.TxDelayNumericUpDown.Value,(int)ControllerManager.ErttForm.PLengthNumericUpDown2.Value);
                     
                 }
@@ -210,15 +210,15 @@ namespace Pridevex.PCController.Actions
                 
                 ControllerManager.ErttForm.PacketReceivedLabel.Text = ErttManager.PacketSendSuccess.ToString();
                 ControllerManager.ErttForm.PacketSentLabel.Text = ErttManager.PacketsSend.ToString();
-                foreach (DataGridViewRow dgr in ControllerManager.ErttForm.ReportDataGridView.Rows)
+                foreach (DataGridViewRow row in ControllerManager.ErttForm.ReportDataGridView.Rows)
                 {
                     // Only rows whose tag holds a node id are refreshed.
-                    if (dgr.Tag != null && dgr.Tag is byte)
+                    if (row.Tag != null && row.Tag is byte)
                     {
-                        byte dn = (byte)dgr.Tag;
-                        TestRes rr = ErttManager.GetTestRes(dn);
-                        dgr.Cells[2].Value = rr.LastState.ToString();
-                        dgr.Cells[3].Value = rr.Errors.ToString();
+                        byte nodeId = (byte)row.Tag;
+                        TestRes testResult = ErttManager.GetTestRes(nodeId);
+                        row.Cells[2].Value = testResult.LastState.ToString();
+                        row.Cells[3].Value = testResult.Errors.ToString();
                     }
                 }
 

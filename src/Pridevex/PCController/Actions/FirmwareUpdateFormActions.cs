@@ -284,14 +284,14 @@ namespace Pridevex.PCController.Actions
         {
             if (ControllerManager.DocumentModel.CurrentDevice.SupportedCommandClasses != null)
             {
-                bool FirmwareUpdateExists = false;
+                bool firmwareUpdateExists = false;
                 foreach (byte cc in ControllerManager.DocumentModel.CurrentDevice.SupportedCommandClasses)
                 {
                     // Only the command class id is compared. The version actually used is chosen
                     // later by which report type comes back.
                     if (cc == COMMAND_CLASS_FIRMWARE_UPDATE_MD_V2.ID)
                     {
-                        FirmwareUpdateExists = true;
+                        firmwareUpdateExists = true;
                         break;
                     }
                 }
@@ -306,7 +306,7 @@ namespace Pridevex.PCController.Actions
 
                 }));
 
-                if (FirmwareUpdateExists)
+                if (firmwareUpdateExists)
                 {
                     // For a sleeping device this call only queues the request. The message below
                     // tells the user the answer will come when the node wakes.
@@ -409,10 +409,10 @@ namespace Pridevex.PCController.Actions
                 ControllerManager.FirmwareUpdateForm.UpdateButton.Enabled = false;
 
 
-                byte[] manifId = Tools.FromHexString(ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text.Replace(" ", ""));
+                byte[] manufacturerId = Tools.FromHexString(ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text.Replace(" ", ""));
                 byte[] fwId = Tools.FromHexString(ControllerManager.FirmwareUpdateForm.FirmwareIdUpdateTextBox.Text.Replace(" ", ""));
 
-                if (manifId.Length == 2 && fwId.Length == 2)
+                if (manufacturerId.Length == 2 && fwId.Length == 2)
                 {
                     SortedList<short, List<byte>> intelHex = HexFileHelper.ReadIntelHexFile(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text, 0xFF);
                     byte[] blob = HexFileHelper.GetBytes(intelHex, 0xFF);
@@ -423,7 +423,7 @@ namespace Pridevex.PCController.Actions
                     // The 16-bit CRC is passed high byte first. For example, 0xA1B2 is sent as
                     // 0xA1, 0xB2.
                     ControllerManager.DoAction(new ProcedureCaller<IController, IDeviceInfo, byte[], byte, byte, byte, byte, byte, byte>(ControllerHAL.FirmwareMetaDataUpdateAction),
-                        new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice, blob, manifId[0], manifId[1], fwId[0], fwId[1], (byte)(crc >> 8), (byte)(crc & 0xff)            },
+                        new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice, blob, manufacturerId[0], manufacturerId[1], fwId[0], fwId[1], (byte)(crc >> 8), (byte)(crc & 0xff)            },
                         Properties.Resources.MsgFirmwareMetaDataUpdate, true, 0, true);
                 }
                 else
@@ -446,14 +446,14 @@ namespace Pridevex.PCController.Actions
             {
                 ControllerManager.FirmwareUpdateForm.UpdateButton.Enabled = false;
 
-                byte[] manifId = Tools.FromHexString(ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text.Replace(" ", ""));
+                byte[] manufacturerId = Tools.FromHexString(ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text.Replace(" ", ""));
                 byte[] fwId = Tools.FromHexString(ControllerManager.FirmwareUpdateForm.FirmwareIdUpdateTextBox.Text.Replace(" ", ""));
 
                 FirmwareIdWrapper selectedFw = (FirmwareIdWrapper)ControllerManager.FirmwareUpdateForm.FirmwareTargetsListBox.SelectedItem;
 
                 // A target must be selected, because its index is sent as the target byte. Only
                 // the low 8 bits of the index are used.
-                if (manifId.Length == 2 && fwId.Length == 2 && selectedFw != null)
+                if (manufacturerId.Length == 2 && fwId.Length == 2 && selectedFw != null)
                 {
                     SortedList<short, List<byte>> intelHex = HexFileHelper.ReadIntelHexFile(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text, 0xFF);
                     byte[] blob = HexFileHelper.GetBytes(intelHex, 0xFF);
@@ -463,7 +463,7 @@ namespace Pridevex.PCController.Actions
                     // The fragment size from the spinner is split into two bytes, high byte first.
                     // For example, 40 is sent as 0x00, 0x28.
                     ControllerManager.DoAction(new ProcedureCaller<IController, IDeviceInfo, byte[], byte, byte, byte, byte, byte, byte, byte, byte, byte>(ControllerHAL.FirmwareMetaDataUpdateV3Action),
-                        new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice, blob, manifId[0], manifId[1], fwId[0], fwId[1], (byte)(crc >> 8), (byte)(crc & 0xff), (byte)selectedFw.FirmwareTarget, (byte)(((int)ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value) >> 8), (byte)((int)ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value) },
+                        new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice, blob, manufacturerId[0], manufacturerId[1], fwId[0], fwId[1], (byte)(crc >> 8), (byte)(crc & 0xff), (byte)selectedFw.FirmwareTarget, (byte)(((int)ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value) >> 8), (byte)((int)ControllerManager.FirmwareUpdateForm.FragmentSizeNumericUpDown.Value) },
                         Properties.Resources.MsgFirmwareMetaDataUpdate, true, 0, true);
                 }
                 else

@@ -33,11 +33,11 @@ namespace Pridevex.PCController.Actions
         public delegate void LogReceiveHandler(object sender, ListChangedEventArgs e);
         public event LogReceiveHandler LogReceive;
 
-        protected void OnLogReceive(object sender, ListChangedEventArgs es)
+        protected void OnLogReceive(object sender, ListChangedEventArgs e)
         {
             if (LogReceive != null)
             {
-                LogReceive(sender, es);
+                LogReceive(sender, e);
             }
         }
 
@@ -116,15 +116,15 @@ namespace Pridevex.PCController.Actions
             DataColumn isPutColumn = new DataColumn("IsPut", typeof(bool));
             DataColumn isRequestColumn = new DataColumn("IsRequest", typeof(bool));
             DataColumn timeColumn = new DataColumn("Time", typeof(DateTime));
-            DataColumn ApplicationStringColumn = new DataColumn("ApplicationString", typeof(string));
-            DataColumn ParameterStringColumn = new DataColumn("ParameterString", typeof(string));
+            DataColumn applicationStringColumn = new DataColumn("ApplicationString", typeof(string));
+            DataColumn parameterStringColumn = new DataColumn("ParameterString", typeof(string));
             DataColumn payloadColumn = new DataColumn("Payload", typeof(byte[]));
 
             ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(isPutColumn);
             ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(isRequestColumn);
             ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(timeColumn);
-            ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(ApplicationStringColumn);
-            ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(ParameterStringColumn);
+            ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(applicationStringColumn);
+            ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(parameterStringColumn);
             ControllerManager.LogForm.logViewControl.DataTable.Columns.Add(payloadColumn);            
         }
 

@@ -252,35 +252,35 @@ namespace Pridevex.PCController.Actions
             // Empty when parsing yields nothing, so the tree then holds the root alone.
             List<ParamValue> payloadValues = GetNodeInfoPayloadValues(device);
 
-            PrefetchedObject po = new PrefetchedObject();
-            po.Text = String.Format("Id: {0}; {1}", device.Id, device.Type);
-            po.ImageIndex = 2;
+            PrefetchedObject rootNode = new PrefetchedObject();
+            rootNode.Text = String.Format("Id: {0}; {1}", device.Id, device.Type);
+            rootNode.ImageIndex = 2;
 
             foreach (ParamValue pv in payloadValues)
             {
                 List<string> textValueList = pv.TextValueList;
-                PrefetchedObject so_larger = new PrefetchedObject();
-                so_larger.ImageIndex = 3;
+                PrefetchedObject paramNode = new PrefetchedObject();
+                paramNode.ImageIndex = 3;
                 // A single text value is shown inline. Several values show the raw bytes as hex,
                 // with each text value as a child. No text values falls back to hex only.
                 if (pv.TextValueList.Count == 1)
                 {
-                    so_larger.Text = String.Format("{0}: {1}", pv.ParamDefinition.Text, pv.TextValueList[0]);
+                    paramNode.Text = String.Format("{0}: {1}", pv.ParamDefinition.Text, pv.TextValueList[0]);
                 }
                 else if (pv.TextValueList.Count > 1)
                 {
-                    so_larger.Text = String.Format("{0}: {1}", pv.ParamDefinition.Text, Tools.GetHex(pv.ByteValueList.ToArray()));
+                    paramNode.Text = String.Format("{0}: {1}", pv.ParamDefinition.Text, Tools.GetHex(pv.ByteValueList.ToArray()));
                     foreach (string text in pv.TextValueList)
                     {
-                        PrefetchedObject so_smaller = new PrefetchedObject();
-                        so_smaller.Text = text;
-                        so_smaller.ImageIndex = 4;
-                        so_larger.Children.Add(so_smaller);
+                        PrefetchedObject textNode = new PrefetchedObject();
+                        textNode.Text = text;
+                        textNode.ImageIndex = 4;
+                        paramNode.Children.Add(textNode);
                     }
                 }
                 else
                 {
-                    so_larger.Text = String.Format("{0}: {1}", pv.ParamDefinition.Text, Tools.GetHex(pv.ByteValueList.ToArray()));
+                    paramNode.Text = String.Format("{0}: {1}", pv.ParamDefinition.Text, Tools.GetHex(pv.ByteValueList.ToArray()));
                 }
 
                 if (!String.IsNullOrEmpty(pv.ParamDefinition.GroupName))
@@ -288,26 +288,26 @@ namespace Pridevex.PCController.Actions
                     // The search is depth-first from the root and matches any node whose Text
                     // equals the group name. The first group node created for a name is reused by
                     // later parameters.
-                    PrefetchedObject groupNode = FindPrefetchedObject(po, pv.ParamDefinition.GroupName);
+                    PrefetchedObject groupNode = FindPrefetchedObject(rootNode, pv.ParamDefinition.GroupName);
                     if (groupNode != null)
                     {
-                        groupNode.Children.Add(so_larger);
+                        groupNode.Children.Add(paramNode);
                     }
                     else
                     {
                         PrefetchedObject newGroupNode = new PrefetchedObject();
                         newGroupNode.ImageIndex = 3;
                         newGroupNode.Text = pv.ParamDefinition.GroupName;
-                        newGroupNode.Children.Add(so_larger);
-                        po.Children.Add(newGroupNode);
+                        newGroupNode.Children.Add(paramNode);
+                        rootNode.Children.Add(newGroupNode);
                     }
                 }
                 else
                 {
-                    po.Children.Add(so_larger);
+                    rootNode.Children.Add(paramNode);
                 }
             }
-            return po;
+            return rootNode;
         }
 
         /// <summary>

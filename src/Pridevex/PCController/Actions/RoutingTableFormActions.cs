@@ -153,8 +153,8 @@ namespace Pridevex.PCController.Actions {
                                 if (ControllerManager.RoutingTableForm.TopologyMap.SelectedElement != null &&
                     ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.VerticalNode != null && ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.HorizontalNode != null &&
                     ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.VerticalNode.Tag != null && ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.HorizontalNode.Tag != null) {
-                    IDeviceInfo sourse = ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.VerticalNode.Tag.Device;
-                    IDeviceInfo repiter = ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.HorizontalNode.Tag.Device;
+                    IDeviceInfo source = ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.VerticalNode.Tag.Device;
+                    IDeviceInfo repeater = ControllerManager.RoutingTableForm.TopologyMap.SelectedElement.HorizontalNode.Tag.Device;
 
                     // The numeric control values are read here on the UI thread and captured,
                     // rather than read inside the action.
