@@ -199,7 +199,7 @@ namespace Pridevex.PCController.Actions
                 // This is the same reachability test used before sending requests: the device is
                 // listening, its command queue is overridden, or bit 32 or bit 64 of Security is
                 // set. Only such a device gets the timed probe from PollTimerTick.
-                if ((ControllerManager.DocumentModel.CurrentDevice.IsListening || ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided || (ControllerManager.DocumentModel.CurrentDevice.Security & 32) != 0) || (ControllerManager.DocumentModel.CurrentDevice.Security & 64) != 0)
+                if ((ControllerManager.DocumentModel.CurrentDevice.IsListening || ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided || (ControllerManager.DocumentModel.CurrentDevice.Security & NodeFormActions.SecurityFlirs1000ms) != 0) || (ControllerManager.DocumentModel.CurrentDevice.Security & NodeFormActions.SecurityFlirs250ms) != 0)
                 {
                     FwUpdateCompleteTime = DateTime.Now;
                 }
@@ -312,7 +312,7 @@ namespace Pridevex.PCController.Actions
                     // tells the user the answer will come when the node wakes.
                     ControllerManager.DoAction(new ProcedureCaller<IController, IDeviceInfo>(ControllerHAL.FirmwareMetaDataGetAction), new object[] { ControllerManager.DocumentModel.Controller, ControllerManager.DocumentModel.CurrentDevice }, Properties.Resources.MsgFirmwareMetaDataGet, true, 0, true);
 
-                    if (!((ControllerManager.DocumentModel.CurrentDevice.IsListening || ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided || (ControllerManager.DocumentModel.CurrentDevice.Security & 32) != 0) || (ControllerManager.DocumentModel.CurrentDevice.Security & 64) != 0))
+                    if (!((ControllerManager.DocumentModel.CurrentDevice.IsListening || ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided || (ControllerManager.DocumentModel.CurrentDevice.Security & NodeFormActions.SecurityFlirs1000ms) != 0) || (ControllerManager.DocumentModel.CurrentDevice.Security & NodeFormActions.SecurityFlirs250ms) != 0))
                     {
                         ControllerManager.FirmwareUpdateForm.ShowMessage(string.Format("Selected Node is non-listenong. Request added to command queue for Node {0}.", ControllerManager.DocumentModel.CurrentDevice.Id), msgInterval);
                     }
@@ -383,7 +383,7 @@ namespace Pridevex.PCController.Actions
                     UpdateV3();
                 }
 
-                if (!((ControllerManager.DocumentModel.CurrentDevice.IsListening || ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided || (ControllerManager.DocumentModel.CurrentDevice.Security & 32) != 0) || (ControllerManager.DocumentModel.CurrentDevice.Security & 64) != 0))
+                if (!((ControllerManager.DocumentModel.CurrentDevice.IsListening || ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided || (ControllerManager.DocumentModel.CurrentDevice.Security & NodeFormActions.SecurityFlirs1000ms) != 0) || (ControllerManager.DocumentModel.CurrentDevice.Security & NodeFormActions.SecurityFlirs250ms) != 0))
                 {
                     ControllerManager.FirmwareUpdateForm.ShowMessage(string.Format("Selected Node is non-listenong. Request added to command queue for Node {0}.", ControllerManager.DocumentModel.CurrentDevice.Id), msgInterval);
                 }

@@ -47,8 +47,8 @@ namespace Pridevex.PCController.Actions
         /// Bits tested against IDeviceInfo.Security. A node with either bit set is sent commands
         /// directly, like a listening node, instead of having them queued.
         /// </summary>
-        private const byte SecurityFlirs1000ms = 0x20;
-        private const byte SecurityFlirs250ms = 0x40;
+        internal const byte SecurityFlirs1000ms = 0x20;
+        internal const byte SecurityFlirs250ms = 0x40;
 
         public NodesViewActions NodesHAL;
         /// <summary>

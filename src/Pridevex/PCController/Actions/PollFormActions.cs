@@ -18,6 +18,7 @@ using Pridevex.ZWave.Enums;
 using Pridevex.ZWave.Actions;
 using Pridevex.ZWave.ZWaveHAL.Polling;
 using Pridevex.ZWave.ZWaveHAL.Actions;
+using Pridevex.ZWave.ZWaveXml.Generated;
 using Pridevex.PCController.Interfaces;
 using Pridevex.ZWave;
 
@@ -62,7 +63,7 @@ namespace Pridevex.PCController.Actions {
            DateTime start = Tools.CurrentDateTime;
            // Report time is held in seconds and the request timeout wants milliseconds, so a
            // ReportTime of 5 gives a 5000 ms wait for the report.
-           ActionResult result = PollHAL.RequestData(ControllerManager.DocumentModel.Controller, node.Id, new byte[] { 0x20, 0x02 }, new byte[] { 0x20, 0x03 }, TransmitOptions.TRANSMIT_OPTION_ACK | TransmitOptions.TRANSMIT_OPTION_AUTO_ROUTE | TransmitOptions.TRANSMIT_OPTION_EXPLORE, node.ReportTime * 1000);
+           ActionResult result = PollHAL.RequestData(ControllerManager.DocumentModel.Controller, node.Id, new byte[] { COMMAND_CLASS_BASIC.ID, 0x02 }, new byte[] { COMMAND_CLASS_BASIC.ID, 0x03 }, TransmitOptions.TRANSMIT_OPTION_ACK | TransmitOptions.TRANSMIT_OPTION_AUTO_ROUTE | TransmitOptions.TRANSMIT_OPTION_EXPLORE, node.ReportTime * 1000);
            Tools._writeDebugDiagnosticMessage("stop poll node: " + string.Format("{0:00}", node.Id));
             // BeginInvoke queues the update without blocking the polling thread; the grid and the
             // node counters are then only touched on the UI thread.

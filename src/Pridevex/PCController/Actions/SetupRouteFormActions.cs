@@ -101,7 +101,7 @@ namespace Pridevex.PCController.Actions {
                         IController controller = ControllerManager.DocumentModel.Controller;
                         try {
                             IDeviceInfo deviceSource = ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device;
-                            if (deviceSource.IsListening || deviceSource.IsCommandQueueOverrided || ((int)deviceSource.Security & 32) != 0 || ((int)deviceSource.Security & 64) != 0) {
+                            if (deviceSource.IsListening || deviceSource.IsCommandQueueOverrided || (deviceSource.Security & NodeFormActions.SecurityFlirs1000ms) != 0 || (deviceSource.Security & NodeFormActions.SecurityFlirs250ms) != 0) {
                                 AssignReturnRoute(controller, deviceSource.Id, ControllerManager.DocumentModel.RoutesCollection.SelectedDestinationRoute.Device.Id);
                             }
                             else {
@@ -122,7 +122,7 @@ namespace Pridevex.PCController.Actions {
                         IController controller = ControllerManager.DocumentModel.Controller;
                         try {
                             IDeviceInfo deviceSource = ControllerManager.DocumentModel.RoutesCollection.SelectedSourceRoute.Device;
-                            if (deviceSource.IsListening || deviceSource.IsCommandQueueOverrided || ((int)deviceSource.Security & 32) != 0 || ((int)deviceSource.Security & 64) != 0) {
+                            if (deviceSource.IsListening || deviceSource.IsCommandQueueOverrided || (deviceSource.Security & NodeFormActions.SecurityFlirs1000ms) != 0 || (deviceSource.Security & NodeFormActions.SecurityFlirs250ms) != 0) {
                                 RemoveReturnRoute(controller, deviceSource.Id);
                             }
                             else {
