@@ -59,8 +59,7 @@ namespace Pridevex.PCController.Actions
                 // and the report untouched.
                 if (!ControllerManager.ErttForm.RetransmissionCheckBox.Checked)
                 {
-                    DialogResult r = DialogResult.OK;
-                    r = MessageBox.Show(ControllerManager.MainForm, "WARNING: By disabling re-transmission you are about to make simulations of your Z-Wave communication\n\n" +
+                    DialogResult r = MessageBox.Show(ControllerManager.MainForm, "WARNING: By disabling re-transmission you are about to make simulations of your Z-Wave communication\n\n" +
                         "that differs from the way an operational Z-Wave Network functions. \n\n" +
                         "Only serialapi_controller_static_single library must be used in this configuration.\n\n" +
                         "In an ordinary Z-Wave Network\n\n" +

@@ -393,12 +393,10 @@ namespace Pridevex.PCController.Actions
 
         private void UpdateV2()
         {
-            bool inputValid = false;
-
             // Length of at least 5 expects an id written as "XX XX", two hex bytes separated by a
             // space. The spaces are removed before parsing, and the length check below requires
             // exactly 2 bytes.
-            inputValid = !string.IsNullOrEmpty(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text)
+            bool inputValid = !string.IsNullOrEmpty(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text)
                         && !string.IsNullOrEmpty(ControllerManager.FirmwareUpdateForm.FirmwareIdUpdateTextBox.Text)
                         && ControllerManager.FirmwareUpdateForm.FirmwareIdUpdateTextBox.Text.Length >= 5 //5 = XX XX
                         && File.Exists(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text);
@@ -434,9 +432,7 @@ namespace Pridevex.PCController.Actions
         }
         private void UpdateV3()
         {
-            bool inputValid = false;
-
-            inputValid = !string.IsNullOrEmpty(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text)
+            bool inputValid = !string.IsNullOrEmpty(ControllerManager.FirmwareUpdateForm.FileNameTextBox.Text)
                         && !string.IsNullOrEmpty(ControllerManager.FirmwareUpdateForm.FirmwareIdUpdateTextBox.Text)
                         && !string.IsNullOrEmpty(ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text)
                         && ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text.Length >= 5 //5 = XX XX

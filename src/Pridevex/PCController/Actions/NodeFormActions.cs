@@ -227,8 +227,7 @@ namespace Pridevex.PCController.Actions
             {
                 if (!ControllerManager.DocumentModel.CurrentDevice.IsListening)
                 {
-                    bool currentqueuestatus = ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided;
-                    ControllerManager.DocumentModel.CurrentDevice.CommandQueueOverrided = !currentqueuestatus;
+                    ControllerManager.DocumentModel.CurrentDevice.CommandQueueOverrided = !ControllerManager.DocumentModel.CurrentDevice.IsCommandQueueOverrided;
                 }
             }
         }
@@ -258,7 +257,6 @@ namespace Pridevex.PCController.Actions
 
             foreach (ParamValue pv in payloadValues)
             {
-                List<string> textValueList = pv.TextValueList;
                 PrefetchedObject paramNode = new PrefetchedObject();
                 paramNode.ImageIndex = 3;
                 // A single text value is shown inline. Several values show the raw bytes as hex,
@@ -497,11 +495,10 @@ namespace Pridevex.PCController.Actions
         public void OnNetworkWideInclusionInner(IController controller)
         {
             nodesAddedFailedList.Clear();
-            IDeviceInfo d = null;
             ControllerManager.ProgressActionCanceled = false;
             while (!ControllerManager.ProgressActionCanceled)
             {
-                d = NodesHAL.NetworkWideInclusionAction(ControllerManager.DocumentModel.Controller);
+                NodesHAL.NetworkWideInclusionAction(ControllerManager.DocumentModel.Controller);
             }
         }
 
