@@ -38,8 +38,8 @@ namespace PCController.Tests
             }
             finally
             {
-                ControllerManager._parenesForm = null;
-                ControllerManager._parenesMainForm = null;
+                ControllerManager._parentForm = null;
+                ControllerManager._parentMainForm = null;
                 host.Dispose();
             }
         }

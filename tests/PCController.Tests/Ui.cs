@@ -56,8 +56,8 @@ namespace PCController.Tests
             Retire(manager);
             ZWaveStick.Current = networkXml == null ? ZWaveStick.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZWaveStick.xml")) : ZWaveStick.Parse(networkXml);
             Settings.Default.Reset();
-            ControllerManager._parenesForm = null;
-            ControllerManager._parenesMainForm = null;
+            ControllerManager._parentForm = null;
+            ControllerManager._parentMainForm = null;
             Record();
             manager.ModuleStart(new string[0]);
             manager.MainForm.Show();

@@ -60,8 +60,8 @@ namespace Pridevex.PCController.Controllers
         private SetupRouteForm mSetupRouteForm;
         private ZWaveManager mZWaveManager;
         private string mAppDataPath;
-        public static Form _parenesForm;
-        public static Form _parenesMainForm;
+        public static Form _parentForm;
+        public static Form _parentMainForm;
         public ProgressForm progressForm;
         private bool mProgressActionCanceled;
 
@@ -244,14 +244,14 @@ namespace Pridevex.PCController.Controllers
                 // Each pass takes at most one command per awake node, so awake nodes are served
                 // round-robin. The loop repeats while any node still had commands left after its
                 // dequeue.
-                bool existQueue = true;
-                while (existQueue)
+                bool hasMoreCommands = true;
+                while (hasMoreCommands)
                 {
-                    existQueue = false;
+                    hasMoreCommands = false;
                     // Snapshot of the commands picked in this pass. They are run outside the lock,
                     // so ExecuteQueueCommand is never held up while a command waits for its
                     // response timeout.
-                    Queue<QueueAction> isEmptyQueue  = new Queue<QueueAction>();
+                    Queue<QueueAction> dueActions  = new Queue<QueueAction>();
                     lock (this.awakeNodesListLocker)
                     {
                         // The loop walks backwards because RemoveAt shifts later entries down. A
@@ -264,10 +264,10 @@ namespace Pridevex.PCController.Controllers
                                 queue = this.FramesToSend[awakeNodesList.Keys[counter]];
                                 if (queue.Count > 0)
                                 {
-                                    isEmptyQueue.Enqueue(queue.Dequeue());
+                                    dueActions.Enqueue(queue.Dequeue());
                                     if(queue.Count > 0)
                                     {
-                                        existQueue = true;
+                                        hasMoreCommands = true;
                                     }
                                 }
                             }
@@ -282,7 +282,7 @@ namespace Pridevex.PCController.Controllers
                         }
                     }
 
-                    while (isEmptyQueue.Count > 0)
+                    while (dueActions.Count > 0)
                     {
                         // While the loader reports busy, this inner loop spins without sleeping.
                         // It retries the same snapshot until IsBusy clears, so no command is
@@ -290,30 +290,30 @@ namespace Pridevex.PCController.Controllers
                         if (!this.CustomLoader.Instance.IsBusy)
                         {
                             #region 执行模拟泛型委托程序
-                            QueueAction quene;
-                            if ((quene = isEmptyQueue.Dequeue()) != null && quene.ActionHandler != null)
+                            QueueAction queueAction;
+                            if ((queueAction = dueActions.Dequeue()) != null && queueAction.ActionHandler != null)
                             {
                                 // The progress dialog belongs to the UI thread, so the command runs there,
                                 // once no other action holds it: DoAction refuses while one runs.
                                 bool started = false;
                                 while (!started)
                                 {
-                                    this.MainForm.Invoke(new Action(() => { if (!this.isBusy) { started = true; this.DoAction(quene); } }));
+                                    this.MainForm.Invoke(new Action(() => { if (!this.isBusy) { started = true; this.DoAction(queueAction); } }));
                                     if (!started) Thread.Sleep(10);
                                 }
                                 // The pause after each command gives the node time to answer
                                 // before the next frame for any node goes out. For example, 3
                                 // awake nodes with one command each and a 500 ms timeout hold the
                                 // pass for at least 1.5 s.
-                                if(quene.WaitResponseTimeout > 0)
+                                if(queueAction.WaitResponseTimeout > 0)
                                 {
-                                    Thread.Sleep(quene.WaitResponseTimeout);
+                                    Thread.Sleep(queueAction.WaitResponseTimeout);
                                 }
                             }
                             #endregion
 
                             //Update QueueForm
-                            this.MainForm.LabelCommandQueue = isEmptyQueue.Count.ToString();
+                            this.MainForm.LabelCommandQueue = dueActions.Count.ToString();
                         }
                     }
                 }
@@ -710,8 +710,8 @@ namespace Pridevex.PCController.Controllers
         public void Start(Form ParentsForm, Form parenesMainForm, string[] args)
         {
             log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo("log4net.config"));
-            _parenesMainForm = parenesMainForm;
-            _parenesForm = ParentsForm;
+            _parentMainForm = parenesMainForm;
+            _parentForm = ParentsForm;
 
             // When hosted, an existing main form is reused, and with it what Initialize made for
             // it: ZWaveManager, queue thread and poll timer are made on the first call only.
@@ -750,9 +750,7 @@ namespace Pridevex.PCController.Controllers
 
         public Object DoAction(QueueAction action)
         {
-            // ActionHandlerParameters is cast to object[], so a queued action must store its
-            // parameters as an object array or the cast throws.
-            return DoAction(action.ActionHandler, (object[])action.ActionHandlerParameters, action.ProgressInfo, action.CanCancel, action.CommandType, true);
+            return DoAction(action.ActionHandler, action.ActionHandlerParameters, action.ProgressInfo, action.CanCancel, action.CommandType, true);
         }
 
         /// <summary>
@@ -766,7 +764,7 @@ namespace Pridevex.PCController.Controllers
         /// <param name="param"></param>
         /// <param name="progressInfo"></param>
         /// <param name="canCancel"></param>
-        public Object DoAction(System.Delegate eventHandler, object[] parameters, string progressInfo, bool canCancel = false, byte commandType = 0, bool IsShowProgrssbar = true)
+        public Object DoAction(System.Delegate eventHandler, object[] parameters, string progressInfo, bool canCancel = false, byte commandType = 0, bool showProgressBar = true)
         {
             // Re-entry guard for the progress dialog. A second call while one action is running
             // returns null at once instead of queuing. The flag is a plain bool: the queue thread
@@ -783,8 +781,8 @@ namespace Pridevex.PCController.Controllers
                 this.progressForm.OnCancel += new EventHandler(ProgressFormOnCancel);
             }
 
-            this.progressForm.TopMost = IsShowProgrssbar;
-            this.progressForm.IsHide = !IsShowProgrssbar;
+            this.progressForm.TopMost = showProgressBar;
+            this.progressForm.IsHide = !showProgressBar;
 
             this.progressForm.ProgressDelegate = eventHandler;
             this.progressForm.ProgressDelegateParameters = parameters;
@@ -795,7 +793,7 @@ namespace Pridevex.PCController.Controllers
             // Only when hosted inside a parent application. If the host has closed the network
             // side, the action is not run and the caller gets DialogResult.Abort instead of a
             // result.
-            if (_parenesForm != null && _parenesMainForm != null)
+            if (_parentForm != null && _parentMainForm != null)
             {
                 if (this.MainForm.HomeCenterCloseZWave)
                 {
@@ -819,7 +817,7 @@ namespace Pridevex.PCController.Controllers
             // Without a visible progress bar, the form is moved off-screen and hidden. The
             // delegate then runs through a separate Progress object on the calling thread, not
             // through ShowDialog, and progressForm takes its outcome.
-            if (!IsShowProgrssbar)
+            if (!showProgressBar)
             {
                 this.progressForm.Left = -10000;
                 this.progressForm.Top = -10000;
@@ -842,9 +840,9 @@ namespace Pridevex.PCController.Controllers
                 this.progressForm.TopMost = true;
                 Debug.Print("");
                 Console.WriteLine("progressForm.ShowDialog");
-                // ShowDialog blocks until the form finishes running the delegate. _parenesMainForm
+                // ShowDialog blocks until the form finishes running the delegate. _parentMainForm
                 // is null when the tool runs on its own, which gives the dialog no owner.
-                this.progressForm.ShowDialog(_parenesMainForm);
+                this.progressForm.ShowDialog(_parentMainForm);
             }
 
             // The result and exception are read from progressForm, which in the hidden-path case
@@ -1092,14 +1090,14 @@ namespace Pridevex.PCController.Controllers
         /// </summary>
         public void ShowMessage(string message, bool isError)
         {
-            // The message box is marshalled through _parenesForm, or through MainForm (with no
+            // The message box is marshalled through _parentForm, or through MainForm (with no
             // owner) if no host form was given. It also ends the progress dialog, if one exists,
             // first so the message is not covered by it; ending it by its DialogResult, not by
             // hiding it, gives back the windows it disabled under Mono too.
-            (_parenesForm ?? this.MainForm).BeginInvoke(new EventHandler((object x, EventArgs e) =>
+            (_parentForm ?? this.MainForm).BeginInvoke(new EventHandler((object x, EventArgs e) =>
             {
                 if (this.progressForm != null) this.progressForm.DialogResult = DialogResult.Cancel;
-                MessageBox.Show(_parenesForm, message, AboutBox.AssemblyProduct, MessageBoxButtons.OK, isError ? MessageBoxIcon.Warning : MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(_parentForm, message, AboutBox.AssemblyProduct, MessageBoxButtons.OK, isError ? MessageBoxIcon.Warning : MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             }));
         }
 
