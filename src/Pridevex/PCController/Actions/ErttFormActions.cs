@@ -208,7 +208,7 @@ namespace Pridevex.PCController.Actions
                 ControllerManager.ErttForm.UartErrorsLabel.Text = ErttManager.PacketUARTErrors.ToString();
                 
                 ControllerManager.ErttForm.PacketReceivedLabel.Text = ErttManager.PacketSendSuccess.ToString();
-                ControllerManager.ErttForm.PacketSentLabel.Text = ErttManager.PacketsSend.ToString();
+                ControllerManager.ErttForm.PacketSentLabel.Text = ErttManager.PacketsSent.ToString();
                 foreach (DataGridViewRow row in ControllerManager.ErttForm.ReportDataGridView.Rows)
                 {
                     // Only rows whose tag holds a node id are refreshed.

@@ -39,7 +39,7 @@ namespace Pridevex.PCController.Classes
     private bool mIsRunning;
     private List<TestRes> mTestResults;
     private IController mController;
-    private volatile int mIMode;
+    private volatile int mBasicSetMode;
     private volatile TransmitOptions mTxOptions;
     private volatile int mTestIterationsCount;
     private volatile int mTxDelay;
@@ -47,11 +47,11 @@ namespace Pridevex.PCController.Classes
     private volatile int mTxPayloadLen;
     private volatile bool mIsTxControlledByModule;
     private volatile bool mIsStopOnError;
-    private volatile int mPacketsSend;
+    private volatile int mPacketsSent;
     private volatile int mPacketSendSuccess;
     private volatile int mPacketUARTErrors;
 
-    public int IMode { get { return mIMode; } set { mIMode = value; } }
+    public int BasicSetMode { get { return mBasicSetMode; } set { mBasicSetMode = value; } }
     public TransmitOptions TxOptions { get { return mTxOptions; } set { mTxOptions = value; } }
     public int TestIterationsCount { get { return mTestIterationsCount; } set { mTestIterationsCount = value; } }
     public int TxDelay { get { return mTxDelay; } set { mTxDelay = value; } }
@@ -59,7 +59,7 @@ namespace Pridevex.PCController.Classes
     public int TxPayloadLen { get { return mTxPayloadLen; } set { mTxPayloadLen = value; } }
     public bool IsTxControlledByModule { get { return mIsTxControlledByModule; } set { mIsTxControlledByModule = value; } }
     public bool IsStopOnError { get { return mIsStopOnError; } set { mIsStopOnError = value; } }
-    public int PacketsSend { get { return mPacketsSend; } }
+    public int PacketsSent { get { return mPacketsSent; } }
     public int PacketSendSuccess { get { return mPacketSendSuccess; } }
     public int PacketUARTErrors { get { return mPacketUARTErrors; } }
     private ControllerManager mControllerManager;
@@ -82,9 +82,9 @@ namespace Pridevex.PCController.Classes
     /// Resets the counters and the node list. If a run is already active, no new thread starts; the
     /// running loop picks up the new volatile settings.
     /// </summary>
-    public void Start(IController controller, byte[] nodeIds, int imode, TransmitOptions txOptions, int testIterationsCount, bool isStopOnError, bool isTxControlledByModule, byte testCmd, int txDelay, int txPayloadLen)
+    public void Start(IController controller, byte[] nodeIds, int basicSetMode, TransmitOptions txOptions, int testIterationsCount, bool isStopOnError, bool isTxControlledByModule, byte testCmd, int txDelay, int txPayloadLen)
     {
-      mPacketsSend = 0;
+      mPacketsSent = 0;
       mPacketSendSuccess = 0;
       mPacketUARTErrors = 0;
       mController = controller;
@@ -94,7 +94,7 @@ namespace Pridevex.PCController.Classes
         foreach (byte nodeId in nodeIds)
           mTestResults.Add(new TestRes(nodeId));
       }
-      mIMode = imode;
+      mBasicSetMode = basicSetMode;
       mTxOptions = txOptions;
       mTestIterationsCount = testIterationsCount;
       mIsStopOnError = isStopOnError;
@@ -167,7 +167,7 @@ namespace Pridevex.PCController.Classes
       int cyclesCount = 0;
       
       // One bit per node: 232 / 8 = 29 bytes with no remainder, so 29 bytes.
-      byte[] failedNodeIds = new byte[MAX_NODES_COUNT / 8 + (MAX_NODES_COUNT % 8 > 0 ? 1 : 0)];
+      byte[] nodeMask = new byte[MAX_NODES_COUNT / 8 + (MAX_NODES_COUNT % 8 > 0 ? 1 : 0)];
 
       if (IsTxControlledByModule && mTestResults.Count > 0)
       {
@@ -177,7 +177,7 @@ namespace Pridevex.PCController.Classes
           {
             // Node 1 maps to byte 0 bit 0, node 9 to byte 1 bit 0, and node 232 to byte 28 bit 7.
             // Ids must be 1–232; id 0 would index byte -1 and throw.
-            failedNodeIds[(testRes.Id - 1) >> 3] |= (byte)(1 << ((testRes.Id - 1) & 7));
+            nodeMask[(testRes.Id - 1) >> 3] |= (byte)(1 << ((testRes.Id - 1) & 7));
           }
         }
         // The module runs the test by itself and results arrive through AddTestResult. Within this
@@ -186,7 +186,7 @@ namespace Pridevex.PCController.Classes
         try
         {
           // The casts truncate silently, e.g. a TxDelay of 70000 becomes 4464.
-          mController.SendZWaveTest(TestCmd, (ushort)TxDelay, (byte)TxPayloadLen, (ushort)TestIterationsCount, TxOptions, (byte)failedNodeIds.Length, failedNodeIds);
+          mController.SendZWaveTest(TestCmd, (ushort)TxDelay, (byte)TxPayloadLen, (ushort)TestIterationsCount, TxOptions, (byte)nodeMask.Length, nodeMask);
         }
         catch (Exception ex)
         {
@@ -233,13 +233,13 @@ namespace Pridevex.PCController.Classes
             break;
           }
 
-          if (IMode == 0) cc.value = 0;
-          else if (IMode == 1) cc.value = 255;
-          else if (IMode == 2) cc.value = (byte)(255 * (cyclesCount % 2));
+          if (BasicSetMode == 0) cc.value = 0;
+          else if (BasicSetMode == 1) cc.value = 255;
+          else if (BasicSetMode == 2) cc.value = (byte)(255 * (cyclesCount % 2));
           SendDataOperation sendDataOperation = new SendDataOperation(mControllerManager.LogManager, currentTestRes.Id, cc, TxOptions);
           sendDataOperation.TimeoutMs = 3000;
           ActionResult result = mControllerManager.CustomLoader.Instance.Execute(sendDataOperation);
-          mPacketsSend++;
+          mPacketsSent++;
           currentTestRes.Counter++;
           currentTestRes.LastState = result.State;
           // A verified-false status counts as a serial error and does not trigger stop-on-error.
@@ -274,7 +274,7 @@ namespace Pridevex.PCController.Classes
       {
         foreach (TestRes testRes in mTestResults)
         {
-          mPacketsSend++;
+          mPacketsSent++;
           mPacketSendSuccess++;
           testRes.Counter++;
           testRes.LastState = ActionStates.STATE_RX_RESPONSE;
@@ -301,7 +301,7 @@ namespace Pridevex.PCController.Classes
     public void AddTestResult(byte nodeId, TransmitStatuses txState)
     {
       TestRes testRes = GetTestRes(nodeId);
-      mPacketsSend++;
+      mPacketsSent++;
       testRes.Counter++;
       if (txState == TransmitStatuses.TRANSMIT_COMPLETE_OK)
       {
