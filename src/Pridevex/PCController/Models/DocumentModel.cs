@@ -331,8 +331,7 @@ namespace Pridevex.PCController.Models
     {
       // The group is built with the stored context, which is null when the model was made without
       // one. It is not added to AssociativeGroups here.
-      AssociativeGroup associativeGroup = new AssociativeGroup(mContext);
-      return associativeGroup;
+      return new AssociativeGroup(mContext);
     }
 
     public TopologyMapItemCollection TopologyMapItemCollection

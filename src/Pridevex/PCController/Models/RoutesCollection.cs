@@ -64,18 +64,18 @@ namespace Pridevex.PCController.Models
 
     public void RemoveSourceRoute(byte deviceId)
     {
-      RouteItem mRouteToRemove = null;
+      RouteItem routeToRemove = null;
       foreach (RouteItem rItem in mSourceRoutes)
       {
         if (rItem.Device.Id == deviceId)
         {
-          mRouteToRemove = rItem;
+          routeToRemove = rItem;
         }
       }
 
-      if (mRouteToRemove != null)
+      if (routeToRemove != null)
       {
-        mSourceRoutes.Remove(mRouteToRemove);
+        mSourceRoutes.Remove(routeToRemove);
         if (RouteCollectionChanged != null) RouteCollectionChanged(this, EventArgs.Empty);
       }
     }
@@ -113,18 +113,18 @@ namespace Pridevex.PCController.Models
     {
       lock (oLock)
       {
-        RouteItem mRouteToRemove = null;
+        RouteItem routeToRemove = null;
         foreach (RouteItem rItem in mDestinationRoutes)
         {
           if (rItem.Device.Id == deviceId)
           {
-            mRouteToRemove = rItem;
+            routeToRemove = rItem;
           }
         }
 
-        if (mRouteToRemove != null)
+        if (routeToRemove != null)
         {
-          mDestinationRoutes.Remove(mRouteToRemove);
+          mDestinationRoutes.Remove(routeToRemove);
           if (RouteCollectionChanged != null) RouteCollectionChanged(this, EventArgs.Empty);
         }
       }
