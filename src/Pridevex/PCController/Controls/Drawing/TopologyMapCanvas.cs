@@ -48,7 +48,7 @@ namespace Pridevex.PCController.Controls.Drawing
             set { mMarginLeft = value; }
         }
 
-        public int MarginRignt
+        public int MarginRight
         {
             get { return mMarginRight; }
             set { mMarginRight = value; }
@@ -195,9 +195,9 @@ namespace Pridevex.PCController.Controls.Drawing
             {
                 // The control only grows to fit and never shrinks. For example, 10 devices need 10
                 // * 51 + 45 + 45 = 600 px each way.
-                if (Width < (DataSource.Count * ELEMENT_WIDTH) + MarginLeft + MarginRignt)
+                if (Width < (DataSource.Count * ELEMENT_WIDTH) + MarginLeft + MarginRight)
                 {
-                    Width = (DataSource.Count * ELEMENT_WIDTH) + MarginLeft + MarginRignt;
+                    Width = (DataSource.Count * ELEMENT_WIDTH) + MarginLeft + MarginRight;
                 }
                 if (Height < (DataSource.Count * ELEMENT_HEIGHT) + MarginTop + MarginBottom)
                 {
@@ -280,7 +280,7 @@ namespace Pridevex.PCController.Controls.Drawing
                     count++;
                     for (byte bitIndex = 0; bitIndex < 8; bitIndex++)
                     {
-                        int val = (((routeEntry >> bitIndex) & (byte)0x01));
+                        int val = (((routeEntry >> bitIndex) & 0x01));
                         if (val == 1)
                         {
                             // count is the 1-based byte position, so this is (count - 1) * 8 +
@@ -371,7 +371,7 @@ namespace Pridevex.PCController.Controls.Drawing
             Rectangle border = new Rectangle(
                 MarginLeft,
                 MarginTop,
-                Width - (MarginLeft + MarginRignt),
+                Width - (MarginLeft + MarginRight),
                 Height - (MarginTop + MarginBottom));
             graphics.DrawRectangle(DefaultPen, border);
         }
