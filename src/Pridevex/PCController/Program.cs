@@ -16,9 +16,8 @@ namespace Pridevex.PCController
         [STAThread]
         static void Main(string[] args)
         {
-            ControllerManager temp = new ControllerManager();
             // Command-line arguments are passed through unchanged to the controller workflow.
-            temp.Start(args);
+            new ControllerManager().Start(args);
         }
     }
 }
