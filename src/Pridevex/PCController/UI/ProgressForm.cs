@@ -124,7 +124,7 @@ namespace Pridevex.PCController.UI
 		    }
 		}
 
-		private void InitializeBackgoundWorker() 
+		private void InitializeBackgroundWorker() 
 		{
 			bkgWorker.DoWork += new DoWorkEventHandler(bkgWorker_DoWork);
 			bkgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bkgWorker_RunWorkerCompleted);
@@ -202,7 +202,7 @@ namespace Pridevex.PCController.UI
 		{
 			// Every run gets a fresh worker, so handlers are never attached twice.
 			bkgWorker = new BackgroundWorker();
-			InitializeBackgoundWorker();
+			InitializeBackgroundWorker();
 			mProgressException = null;
 			bkgWorker.RunWorkerAsync();
 	
@@ -212,7 +212,7 @@ namespace Pridevex.PCController.UI
 		{
 			if (InvokeRequired)
             {
-                BeginInvoke(new EventHandler((e,x) => {lblProgressInfo.Text = text;}));				
+                BeginInvoke(new EventHandler((sender, args) => {lblProgressInfo.Text = text;}));				
 			}
             else
                 lblProgressInfo.Text = text;
