@@ -1073,7 +1073,7 @@ namespace Pridevex.PCController.UI
         /// Adds a node, then requests a neighbor update for it. Returns the added device. Returns
         /// null when adding fails, and in that case there is no prompt and no update.
         /// </summary>
-        private IDeviceInfo homeCenterAddNodeAndUpdateNegiborhood()
+        private IDeviceInfo homeCenterAddNodeAndUpdateNeighborhood()
         {
             IDeviceInfo device = _controllerManager.Actions.NodeFormActions.OnAddNodeClick();
             if (device != null)
@@ -1124,7 +1124,7 @@ namespace Pridevex.PCController.UI
             IDeviceInfo device = null;
             if (AddDevice.ShowDialog(ParentsForm) == DialogResult.OK)
             {
-                device = homeCenterAddNodeAndUpdateNegiborhood();
+                device = homeCenterAddNodeAndUpdateNeighborhood();
                 if (device == null) return null;
 
                 this._controllerManager.NodeForm.nodeGridViewControl.nodesGridView.ClearSelection();
@@ -2026,9 +2026,9 @@ namespace Pridevex.PCController.UI
         /// Asks WMI Win32_SerialPort for each port's DeviceID, such as COM3, and its Caption. A
         /// null property makes ToString throw.
         /// </summary>
-        private List<ComPort> GetSerialPort2()
+        private List<ComPort> GetWmiSerialPorts()
         {
-            List<ComPort> _list = new List<ComPort>();
+            List<ComPort> ports = new List<ComPort>();
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT DeviceID,Caption FROM WIN32_SerialPort");
             ManagementObjectCollection collection = searcher.Get();
             foreach (ManagementObject mo in collection)
@@ -2038,9 +2038,9 @@ namespace Pridevex.PCController.UI
                     name = mo.GetPropertyValue("DeviceID").ToString(),
                     description = mo.GetPropertyValue("Caption").ToString()
                 };
-                _list.Add(com);
+                ports.Add(com);
             }
-            return _list;
+            return ports;
         }
 
         /// <summary>
@@ -2050,19 +2050,19 @@ namespace Pridevex.PCController.UI
         /// </summary>
         private List<ComPort> GetAllPorts()
         {
-            List<ComPort> com = GetSerialPort2();
+            List<ComPort> ports = GetWmiSerialPorts();
 
             //get other virtual serial ports
             String[] theSerialPortNames = SerialPort.GetPortNames();
             foreach (var port in theSerialPortNames)
             {
-                if (!com.Exists(x => x.name == port))
+                if (!ports.Exists(x => x.name == port))
                 {
-                    com.Add(new ComPort(port, port));
+                    ports.Add(new ComPort(port, port));
                 }
             }
 
-            return com;
+            return ports;
         }
 
         /// <summary>
