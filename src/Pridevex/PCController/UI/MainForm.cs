@@ -280,7 +280,7 @@ namespace Pridevex.PCController.UI
         public void SetAddToGroup1_Click(object sender, EventArgs e)
         {
             // Node 5 and group 1, as in the menu text "Add to Group(node 5 ->1)".
-            SetDeviceGroup((byte)5, (byte)1);
+            SetDeviceGroup(5, 1);
         }
 
         public bool HomeCenterCloseZWave { get; set; }
@@ -481,8 +481,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == nodeID)
                     {
-                        IDeviceInfo item1 = item;
-
                         Application.DoEvents();
                         // The first class in combo order whose name contains CONFIGURATION is
                         // used. The command list read below depends on this selection, so DoEvents
@@ -522,9 +520,6 @@ namespace Pridevex.PCController.UI
                                         _controllerManager.CommandClassForm.vcParametersGrid.SelectedObject = parameterWrapperCollection;
 
                                         Application.DoEvents();
-
-                                        byte[] valueBytes = new byte[1];
-                                        valueBytes[0] = 1;
 
                                         // Slots 0, 1 and 4 of the sorted parameter list carry the
                                         // parameter number, the size and the value bytes. They are
@@ -611,7 +606,6 @@ namespace Pridevex.PCController.UI
         public void SetMultiSwitchReturnConfig(byte nodeID, string parameterNum, string size, string value)
         {
             ControllerManager m = _controllerManager;
-            IDeviceInfo device;
 
             m.CommandClassForm.Show(m.MainForm.DockPanelMain);
 
@@ -647,8 +641,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == nodeID)
                     {
-                        device = item;
-
                         Application.DoEvents();
                         foreach (Pridevex.ZWave.Application.CommandClass item2 in
                             m.CommandClassForm.vcCommandClassesComboBox.Items)
@@ -730,7 +722,6 @@ namespace Pridevex.PCController.UI
         public void SetMultiSwitchReturnConfig_V2(byte nodeID, string parameterNum, string size, string value)
         {
             ControllerManager m = _controllerManager;
-            IDeviceInfo device;
 
             m.CommandClassForm.Show(m.MainForm.DockPanelMain);
 
@@ -766,8 +757,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == nodeID)
                     {
-                        device = item;
-
                         Application.DoEvents();
                         foreach (Pridevex.ZWave.Application.CommandClass item2 in
                             m.CommandClassForm.vcCommandClassesComboBox.Items)
@@ -903,8 +892,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == SelectNodeId)
                     {
-                        IDeviceInfo device = item;
-
                         Application.DoEvents();
                         foreach (Pridevex.ZWave.Application.CommandClass item2 in m.CommandClassForm.vcCommandClassesComboBox.Items)
                         {
@@ -1009,8 +996,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == nodeID)
                     {
-                        IDeviceInfo device = item;
-
                         Application.DoEvents();
                         foreach (Pridevex.ZWave.Application.CommandClass item2 in m.CommandClassForm.vcCommandClassesComboBox.Items)
                         {
@@ -1267,13 +1252,13 @@ namespace Pridevex.PCController.UI
                         Application.DoEvents();
                         // This uses the three-argument overload. The new node is the one
                         // configured, with group 1 and node id 1.
-                        SetDeviceGroup((byte)1, (byte)1, _controllerManager.Actions.NodeFormActions.LastAddNodeID);
+                        SetDeviceGroup(1, 1, _controllerManager.Actions.NodeFormActions.LastAddNodeID);
                     }
                     else if (AddDevice.SelZDeviceItem.SN == "ZS-1101")
                     {
                         MessageBox.Show("Push button 3 time then Press OK", "Add Group", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                         Application.DoEvents();
-                        SetDeviceGroup((byte)1, (byte)1, _controllerManager.Actions.NodeFormActions.LastAddNodeID);
+                        SetDeviceGroup(1, 1, _controllerManager.Actions.NodeFormActions.LastAddNodeID);
                     }
                     else if (AddDevice.SelZDeviceItem.SN == "ZE-ST8150")
                     {
@@ -1419,9 +1404,8 @@ namespace Pridevex.PCController.UI
                         if (item.Id.ToString() == device.Id.ToString())
 
                         {
-                            IDeviceInfo node = item;
                             List<IDeviceInfo> NodeList = new List<IDeviceInfo>();
-                            NodeList.Add(node);
+                            NodeList.Add(item);
                         }
                     }
 
@@ -1435,7 +1419,6 @@ namespace Pridevex.PCController.UI
                     {
                         if (byte.Parse(item.Id.ToString()) == device.Id)
                         {
-                            IDeviceInfo node = item;
                             Application.DoEvents();
                             foreach (Pridevex.ZWave.Application.CommandClass item2 in m.CommandClassForm.vcCommandClassesComboBox.Items)
                             {
@@ -1470,9 +1453,6 @@ namespace Pridevex.PCController.UI
                                             m.CommandClassForm.vcParametersGrid.SelectedObject = parameterWrapperCollection;
 
                                             Application.DoEvents();
-
-                                            byte[] valueBytes = new byte[1];
-                                            valueBytes[0] = 1;
 
                                             parameterWrapperCollection[0].ByteValueList.Clear();
                                             parameterWrapperCollection[0].ByteValueList.Add(byte.Parse(Value.ToString()));
@@ -1546,8 +1526,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == nodeID)
                     {
-                        IDeviceInfo device = item;
-
                         Application.DoEvents();
                         foreach (Pridevex.ZWave.Application.CommandClass item2 in m.CommandClassForm.vcCommandClassesComboBox.Items)
                         {
@@ -1584,9 +1562,6 @@ namespace Pridevex.PCController.UI
 
                                         Application.DoEvents();
 
-                                        byte[] valueBytes = new byte[1];
-                                        valueBytes[0] = 1;
-
                                         parameterWrapperCollection[0].ByteValueList.Clear();
                                         parameterWrapperCollection[1].ByteValueList.Clear();
                                         parameterWrapperCollection[2].ByteValueList.Clear();
@@ -1595,18 +1570,18 @@ namespace Pridevex.PCController.UI
                                         parameterWrapperCollection[5].ByteValueList.Clear();
                                         parameterWrapperCollection[6].ByteValueList.Clear();
 
-                                        parameterWrapperCollection[0].ByteValueList.Add((byte)0x00);
-                                        parameterWrapperCollection[1].ByteValueList.Add((byte)0x00);
+                                        parameterWrapperCollection[0].ByteValueList.Add(0x00);
+                                        parameterWrapperCollection[1].ByteValueList.Add(0x00);
                                         if (IsSwitch1)
-                                            parameterWrapperCollection[2].ByteValueList.Add((byte)0x01);
+                                            parameterWrapperCollection[2].ByteValueList.Add(0x01);
                                         else
-                                            parameterWrapperCollection[2].ByteValueList.Add((byte)0x02);
-                                        parameterWrapperCollection[3].ByteValueList.Add((byte)0x00);
+                                            parameterWrapperCollection[2].ByteValueList.Add(0x02);
+                                        parameterWrapperCollection[3].ByteValueList.Add(0x00);
                                         // Slots 4 and 5 carry the same binary switch class and set
                                         // command that are labelled in HomeCenterSet3SwitchValue.
                                         // Slot 6 carries the value.
-                                        parameterWrapperCollection[4].ByteValueList.Add((byte)0x25);
-                                        parameterWrapperCollection[5].ByteValueList.Add((byte)0x01);
+                                        parameterWrapperCollection[4].ByteValueList.Add(0x25);
+                                        parameterWrapperCollection[5].ByteValueList.Add(0x01);
                                         parameterWrapperCollection[6].ByteValueList.Add(value);
 
                                         Application.DoEvents();
@@ -1668,8 +1643,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == nodeID)
                     {
-                        IDeviceInfo device = item;
-
                         Application.DoEvents();
                         foreach (Pridevex.ZWave.Application.CommandClass item2 in m.CommandClassForm.vcCommandClassesComboBox.Items)
                         {
@@ -1706,9 +1679,6 @@ namespace Pridevex.PCController.UI
 
                                         Application.DoEvents();
 
-                                        byte[] valueBytes = new byte[1];
-                                        valueBytes[0] = 1;
-
                                         parameterWrapperCollection[0].ByteValueList.Clear();
                                         parameterWrapperCollection[1].ByteValueList.Clear();
                                         parameterWrapperCollection[2].ByteValueList.Clear();
@@ -1717,12 +1687,12 @@ namespace Pridevex.PCController.UI
                                         parameterWrapperCollection[5].ByteValueList.Clear();
                                         parameterWrapperCollection[6].ByteValueList.Clear();
 
-                                        parameterWrapperCollection[0].ByteValueList.Add((byte)0x00);
-                                        parameterWrapperCollection[1].ByteValueList.Add((byte)0x00);
+                                        parameterWrapperCollection[0].ByteValueList.Add(0x00);
+                                        parameterWrapperCollection[1].ByteValueList.Add(0x00);
                                         parameterWrapperCollection[2].ByteValueList.Add(swithchID);// Source end point
-                                        parameterWrapperCollection[3].ByteValueList.Add((byte)0x00);// reserved
-                                        parameterWrapperCollection[4].ByteValueList.Add((byte)0x25);// COMMAND_CLASS_SWITCH_BINARY 
-                                        parameterWrapperCollection[5].ByteValueList.Add((byte)0x01);// COMMAND_BINARY_SWITCH_SET
+                                        parameterWrapperCollection[3].ByteValueList.Add(0x00);// reserved
+                                        parameterWrapperCollection[4].ByteValueList.Add(0x25);// COMMAND_CLASS_SWITCH_BINARY 
+                                        parameterWrapperCollection[5].ByteValueList.Add(0x01);// COMMAND_BINARY_SWITCH_SET
                                         parameterWrapperCollection[6].ByteValueList.Add(value);
 
                                         Application.DoEvents();
@@ -1805,9 +1775,8 @@ namespace Pridevex.PCController.UI
                     if (item.Id.ToString() == NodeId.ToString())
 
                     {
-                        IDeviceInfo node = item;
                         List<IDeviceInfo> NodeList = new List<IDeviceInfo>();
-                        NodeList.Add(node);
+                        NodeList.Add(item);
                         Log += "\r\nitem1.SendBasicSetOnOff:" + item.Id.ToString();
                         this.Log(Log);
                         m.Actions.NodeFormActions.SendBasicSetOnOff(On_Off, NodeList);
@@ -1824,7 +1793,6 @@ namespace Pridevex.PCController.UI
         public void HomeCenterGetListeningNodeStatus(IDeviceInfo device)
         {
             ControllerManager m = _controllerManager;
-            IDeviceInfo Node1;
             m.CommandClassForm.Show(m.MainForm.DockPanelMain);
             #region hilight node
 
@@ -1862,9 +1830,8 @@ namespace Pridevex.PCController.UI
                     if (item.Id.ToString() == device.Id.ToString())
 
                     {
-                        Node1 = item;
                         List<IDeviceInfo> NodeList = new List<IDeviceInfo>();
-                        NodeList.Add(Node1);
+                        NodeList.Add(item);
                     }
                 }
 
@@ -1880,8 +1847,6 @@ namespace Pridevex.PCController.UI
                 {
                     if (byte.Parse(item.Id.ToString()) == device.Id)
                     {
-                        IDeviceInfo node = item;
-
                         Application.DoEvents();
                         foreach (Pridevex.ZWave.Application.CommandClass item2 in m.CommandClassForm.vcCommandClassesComboBox.Items)
                         {
