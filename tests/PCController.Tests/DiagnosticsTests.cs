@@ -134,7 +134,7 @@ namespace PCController.Tests
 
             // Run forever: Start again stops it.
             f.RetransmissionCheckBox.Checked = true;
-            f.RunForewerCheckBox.Checked = true;
+            f.RunForeverCheckBox.Checked = true;
             f.StartButton.PerformClick();
             Ui.Pump(500);
             Assert.False(f.SetupPanel.Enabled);

@@ -74,9 +74,9 @@ namespace PCController.Tests
             FirmwareUpdateForm form = manager.FirmwareUpdateForm;
 
             form.GetButton.PerformClick();
-            Assert.True(Ui.Pump(3000, () => form.FirmawareIdTextBox.Text != ""));
+            Assert.True(Ui.Pump(3000, () => form.FirmwareIdTextBox.Text != ""));
             Assert.Equal(new[] { "00 86", "00 10", "1D 0F", "01", "40", "00 11", "00 10" },
-                new[] { form.ManufacturerIdTextBox.Text, form.FirmawareIdTextBox.Text, form.ChecksumTextBox.Text, form.NumOfTargetsTextBox.Text, form.MaxFragmentSizeTextBox.Text, form.FirmwareIdsTextBox.Text, form.FirmwareIdUpdateTextBox.Text });
+                new[] { form.ManufacturerIdTextBox.Text, form.FirmwareIdTextBox.Text, form.ChecksumTextBox.Text, form.NumOfTargetsTextBox.Text, form.MaxFragmentSizeTextBox.Text, form.FirmwareIdsTextBox.Text, form.FirmwareIdUpdateTextBox.Text });
             Assert.True(form.FwUpgradableCheckBox1.Checked);
 
             byte[] data = Enumerable.Range(0, 400).Select(i => (byte)(i * 7)).ToArray();

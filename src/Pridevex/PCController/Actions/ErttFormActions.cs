@@ -125,7 +125,7 @@ namespace Pridevex.PCController.Actions
                     
                     int iterations = (int)ControllerManager.ErttForm.TestIterationsNumericUpDown.Value;
                     // Running forever is expressed as the largest iteration count an int can hold.
-                    if (ControllerManager.ErttForm.RunForewerCheckBox.Checked)
+                    if (ControllerManager.ErttForm.RunForeverCheckBox.Checked)
                         iterations = int.MaxValue;
 
                     // The event is detached before it is attached so that pressing Start again

@@ -104,7 +104,7 @@ namespace Pridevex.PCController.Actions
                     ControllerManager.FirmwareUpdateForm.CurrentFwGroupBox1.Visible = true;
 
                     ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text = Tools.GetHex(e.ManufacturerId);
-                    ControllerManager.FirmwareUpdateForm.FirmawareIdTextBox.Text = Tools.GetHex(e.FirmwareId);
+                    ControllerManager.FirmwareUpdateForm.FirmwareIdTextBox.Text = Tools.GetHex(e.FirmwareId);
                     ControllerManager.FirmwareUpdateForm.ChecksumTextBox.Text = Tools.GetHex(e.Checksum);
 
                     ControllerManager.FirmwareUpdateForm.FwUpgradableCheckBox1.Checked = e.FirmwareUpgradable;
@@ -257,7 +257,7 @@ namespace Pridevex.PCController.Actions
                     ControllerManager.FirmwareUpdateForm.CurrentFwGroupBox1.Visible = true;
 
                     ControllerManager.FirmwareUpdateForm.ManufacturerIdTextBox.Text = Tools.GetHex(e.ManufacturerId);
-                    ControllerManager.FirmwareUpdateForm.FirmawareIdTextBox.Text = Tools.GetHex(e.FirmwareId);
+                    ControllerManager.FirmwareUpdateForm.FirmwareIdTextBox.Text = Tools.GetHex(e.FirmwareId);
                     ControllerManager.FirmwareUpdateForm.ChecksumTextBox.Text = Tools.GetHex(e.Checksum);
 
                     ControllerManager.FirmwareUpdateForm.FirmwareTargetsListBox.Items.Clear();

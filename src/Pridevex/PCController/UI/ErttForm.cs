@@ -16,7 +16,7 @@ namespace Pridevex.PCController.UI
 		public System.Windows.Forms.CheckBox LowPowerCheckBox;
 		private System.Windows.Forms.Label labelTestIterations;
 		public System.Windows.Forms.NumericUpDown TestIterationsNumericUpDown;
-		public System.Windows.Forms.CheckBox RunForewerCheckBox;
+		public System.Windows.Forms.CheckBox RunForeverCheckBox;
 		private System.Windows.Forms.GroupBox groupBoxBasicSet;
 		public System.Windows.Forms.RadioButton BasicSetVal0RadioButton;
 		public System.Windows.Forms.RadioButton BasicSetVal255RadioButton;
@@ -86,7 +86,7 @@ namespace Pridevex.PCController.UI
 			this.LowPowerCheckBox = new System.Windows.Forms.CheckBox();
 			this.labelTestIterations = new System.Windows.Forms.Label();
 			this.TestIterationsNumericUpDown = new System.Windows.Forms.NumericUpDown();
-			this.RunForewerCheckBox = new System.Windows.Forms.CheckBox();
+			this.RunForeverCheckBox = new System.Windows.Forms.CheckBox();
 			this.groupBoxBasicSet = new System.Windows.Forms.GroupBox();
 			this.BasicSetVal0RadioButton = new System.Windows.Forms.RadioButton();
 			this.BasicSetVal255RadioButton = new System.Windows.Forms.RadioButton();
@@ -128,7 +128,7 @@ namespace Pridevex.PCController.UI
 			this.SetupPanel.Controls.Add(this.LowPowerCheckBox);
 			this.SetupPanel.Controls.Add(this.labelTestIterations);
 			this.SetupPanel.Controls.Add(this.TestIterationsNumericUpDown);
-			this.SetupPanel.Controls.Add(this.RunForewerCheckBox);
+			this.SetupPanel.Controls.Add(this.RunForeverCheckBox);
 			this.SetupPanel.Controls.Add(this.groupBoxBasicSet);
 			this.SetupPanel.Controls.Add(this.groupBoxTxControl);
 			this.SetupPanel.Dock = System.Windows.Forms.DockStyle.Top;
@@ -188,15 +188,15 @@ namespace Pridevex.PCController.UI
             0,
             0});
 			// 
-			// RunForewerCheckBox
+			// RunForeverCheckBox
 			// 
-			this.RunForewerCheckBox.AutoSize = true;
-			this.RunForewerCheckBox.Location = new System.Drawing.Point(170, 35);
-			this.RunForewerCheckBox.Name = "RunForewerCheckBox";
-			this.RunForewerCheckBox.Size = new System.Drawing.Size(80, 17);
-			this.RunForewerCheckBox.TabIndex = 4;
-			this.RunForewerCheckBox.Text = "Run forever";
-			this.RunForewerCheckBox.UseVisualStyleBackColor = true;
+			this.RunForeverCheckBox.AutoSize = true;
+			this.RunForeverCheckBox.Location = new System.Drawing.Point(170, 35);
+			this.RunForeverCheckBox.Name = "RunForeverCheckBox";
+			this.RunForeverCheckBox.Size = new System.Drawing.Size(80, 17);
+			this.RunForeverCheckBox.TabIndex = 4;
+			this.RunForeverCheckBox.Text = "Run forever";
+			this.RunForeverCheckBox.UseVisualStyleBackColor = true;
 			// 
 			// groupBoxBasicSet
 			// 

@@ -17,7 +17,7 @@ namespace Pridevex.PCController.UI
 		private System.Windows.Forms.Label labelManufacturerId;
 		public System.Windows.Forms.TextBox ManufacturerIdTextBox;
 		private System.Windows.Forms.Label labelFirmwareId;
-		public System.Windows.Forms.TextBox FirmawareIdTextBox;
+		public System.Windows.Forms.TextBox FirmwareIdTextBox;
 		private System.Windows.Forms.Label labelChecksum;
 		public System.Windows.Forms.TextBox ChecksumTextBox;
 		public System.Windows.Forms.CheckBox FwUpgradableCheckBox1;
@@ -112,7 +112,7 @@ namespace Pridevex.PCController.UI
 			this.labelManufacturerId = new System.Windows.Forms.Label();
 			this.ManufacturerIdTextBox = new System.Windows.Forms.TextBox();
 			this.labelFirmwareId = new System.Windows.Forms.Label();
-			this.FirmawareIdTextBox = new System.Windows.Forms.TextBox();
+			this.FirmwareIdTextBox = new System.Windows.Forms.TextBox();
 			this.labelChecksum = new System.Windows.Forms.Label();
 			this.ChecksumTextBox = new System.Windows.Forms.TextBox();
 			this.FwUpgradableCheckBox1 = new System.Windows.Forms.CheckBox();
@@ -169,7 +169,7 @@ namespace Pridevex.PCController.UI
 			this.CurrentFwGroupBox1.Controls.Add(this.labelManufacturerId);
 			this.CurrentFwGroupBox1.Controls.Add(this.ManufacturerIdTextBox);
 			this.CurrentFwGroupBox1.Controls.Add(this.labelFirmwareId);
-			this.CurrentFwGroupBox1.Controls.Add(this.FirmawareIdTextBox);
+			this.CurrentFwGroupBox1.Controls.Add(this.FirmwareIdTextBox);
 			this.CurrentFwGroupBox1.Controls.Add(this.labelChecksum);
 			this.CurrentFwGroupBox1.Controls.Add(this.ChecksumTextBox);
 			this.CurrentFwGroupBox1.Controls.Add(this.FwUpgradableCheckBox1);
@@ -214,13 +214,13 @@ namespace Pridevex.PCController.UI
 			this.labelFirmwareId.Text = "Firmware Id:";
 			this.labelFirmwareId.Name = "labelFirmwareId";
 			// 
-			// FirmawareIdTextBox
+			// FirmwareIdTextBox
 			// 
-			this.FirmawareIdTextBox.Location = new System.Drawing.Point(280, 19);
-			this.FirmawareIdTextBox.ReadOnly = true;
-			this.FirmawareIdTextBox.Size = new System.Drawing.Size(90, 20);
-			this.FirmawareIdTextBox.TabIndex = 3;
-			this.FirmawareIdTextBox.Name = "FirmawareIdTextBox";
+			this.FirmwareIdTextBox.Location = new System.Drawing.Point(280, 19);
+			this.FirmwareIdTextBox.ReadOnly = true;
+			this.FirmwareIdTextBox.Size = new System.Drawing.Size(90, 20);
+			this.FirmwareIdTextBox.TabIndex = 3;
+			this.FirmwareIdTextBox.Name = "FirmwareIdTextBox";
 			// 
 			// labelChecksum
 			// 

@@ -2278,7 +2278,7 @@ namespace Pridevex.PCController.UI
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.controllerSetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.resetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.asignToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.assignToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sUCToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sISToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.noneToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -2502,7 +2502,7 @@ namespace Pridevex.PCController.UI
             // 
             this.controllerSetToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.resetToolStripMenuItem,
-            this.asignToolStripMenuItem,
+            this.assignToolStripMenuItem,
             this.nodeCommandsToolStripMenuItem,
             this.resetAndSUCToolStripMenuItem});
             this.controllerSetToolStripMenuItem.Name = "controllerSetToolStripMenuItem";
@@ -2516,15 +2516,15 @@ namespace Pridevex.PCController.UI
             this.resetToolStripMenuItem.Text = "Reset";
             this.resetToolStripMenuItem.Click += new System.EventHandler(this.resetToolStripMenuItem_Click);
             // 
-            // asignToolStripMenuItem
+            // assignToolStripMenuItem
             // 
-            this.asignToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.assignToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.sUCToolStripMenuItem,
             this.sISToolStripMenuItem,
             this.noneToolStripMenuItem});
-            this.asignToolStripMenuItem.Name = "asignToolStripMenuItem";
-            this.asignToolStripMenuItem.Size = new System.Drawing.Size(172, 22);
-            this.asignToolStripMenuItem.Text = "Assign";
+            this.assignToolStripMenuItem.Name = "assignToolStripMenuItem";
+            this.assignToolStripMenuItem.Size = new System.Drawing.Size(172, 22);
+            this.assignToolStripMenuItem.Text = "Assign";
             // 
             // sUCToolStripMenuItem
             // 
@@ -2756,7 +2756,7 @@ namespace Pridevex.PCController.UI
         public System.Windows.Forms.ToolStripMenuItem setNodeToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem deviceDBToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem resetToolStripMenuItem;
-        public System.Windows.Forms.ToolStripMenuItem asignToolStripMenuItem;
+        public System.Windows.Forms.ToolStripMenuItem assignToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem removeToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem nodeCommandsToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem checkCurrentDeviceToolStripMenuItem;
