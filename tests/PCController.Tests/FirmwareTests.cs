@@ -140,12 +140,13 @@ namespace PCController.Tests
 
             string file = WriteHex(Record(0, 0x0000, 1, 2, 3), Record(4, 0, 0x00, 0x01), Record(0, 0x0010, 9, 8));
             List<string> progress = new List<string>();
-            Timer watch = new Timer { Interval = 5 };
-            watch.Tick += (s, e) => { if (manager.progressForm != null && !progress.Contains(manager.progressForm.ProgressInfo)) progress.Add(manager.progressForm.ProgressInfo); };
-            watch.Start();
+            Control label = manager.progressForm.Controls.Find("lblProgressInfo", true).Single();
+            EventHandler seen = (s, e) => progress.Add(label.Text);
+            label.TextChanged += seen;
             AnswerFileDialog(file);
             main.LocalFirmwareUpdateToolStripMenuItem.PerformClick();
-            watch.Dispose();
+            Ui.Pump(1000, () => progress.Any(p => p.EndsWith("packet# 1024 of 1024 written...")));
+            label.TextChanged -= seen;
 
             byte[] image = Enumerable.Repeat((byte)0xFF, 131072).ToArray();
             image[0] = 1; image[1] = 2; image[2] = 3; image[0x10010] = 9; image[0x10011] = 8;
