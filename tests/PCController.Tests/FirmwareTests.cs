@@ -141,12 +141,10 @@ namespace PCController.Tests
             string file = WriteHex(Record(0, 0x0000, 1, 2, 3), Record(4, 0, 0x00, 0x01), Record(0, 0x0010, 9, 8));
             List<string> progress = new List<string>();
             Control label = manager.progressForm.Controls.Find("lblProgressInfo", true).Single();
-            EventHandler seen = (s, e) => progress.Add(label.Text);
-            label.TextChanged += seen;
+            label.TextChanged += (s, e) => progress.Add(label.Text);
             AnswerFileDialog(file);
             main.LocalFirmwareUpdateToolStripMenuItem.PerformClick();
             Ui.Pump(1000, () => progress.Any(p => p.EndsWith("packet# 1024 of 1024 written...")));
-            label.TextChanged -= seen;
 
             byte[] image = Enumerable.Repeat((byte)0xFF, 131072).ToArray();
             image[0] = 1; image[1] = 2; image[2] = 3; image[0x10010] = 9; image[0x10011] = 8;
