@@ -180,10 +180,12 @@ namespace PCController.Tests
 
             // Cancel stops an add and a remove that wait for a button (20 s) at once: no button is pressed now.
             stick.Waiting.Clear();
+            string sent = null;
+            stick.Traced += p => { if (p.IsPut) sent = p.ApplicationString; };
             System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-            AbortWhen(() => true);
+            AbortWhen(() => sent == "FUNC_ID_ZW_ADD_NODE_TO_NETWORK");
             Click(f.vcAddNodeToolStripButton);
-            AbortWhen(() => true);
+            AbortWhen(() => sent == "FUNC_ID_ZW_REMOVE_NODE_FROM_NETWORK");
             Click(f.vcRemoveNodeToolStripButton);
             Assert.True(watch.ElapsedMilliseconds < 5000);
             Assert.Equal(new byte[] { 1, 3, 4, 5, 6, 7 }, GridIds(m).OrderBy(id => id));

@@ -524,7 +524,7 @@ namespace Pridevex.ZWave.Stick
             }
         }
 
-        /// <summary>Stops a waiting add (0x4A), remove (0x4B) or replace (0x63).</summary>
+        /// <summary>Stops a waiting add (0x4A), remove (0x4B) or replace (0x63) once its start frame has come.</summary>
         public void Stop(byte func)
         {
             stopFunc = func;
@@ -532,7 +532,6 @@ namespace Pridevex.ZWave.Stick
 
         private bool WaitButton(byte func, int timeoutMs, Func<bool> pressed)
         {
-            stopFunc = 0;
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < end && stopFunc != func)
             {
@@ -567,6 +566,7 @@ namespace Pridevex.ZWave.Stick
             lock (Sync)
             {
                 fid = NextFuncId();
+                stopFunc = 0;
                 Frame(true, true, 0x4A, 0xC1, fid);
                 Frame(false, true, 0x4A, fid, 0x01, 0x00, 0x00);
             }
@@ -605,6 +605,7 @@ namespace Pridevex.ZWave.Stick
             lock (Sync)
             {
                 fid = NextFuncId();
+                stopFunc = 0;
                 Frame(true, true, 0x4B, 0xC1, fid);
                 Frame(false, true, 0x4B, fid, 0x01, 0x00, 0x00);
             }
@@ -699,6 +700,7 @@ namespace Pridevex.ZWave.Stick
             lock (Sync)
             {
                 fid = NextFuncId();
+                stopFunc = 0;
                 Frame(true, true, 0x63, id, fid);
                 bool failed = Failed(Node(id));
                 Frame(false, false, 0x63, (byte)(failed ? 0x00 : 0x02));
